@@ -1,0 +1,7 @@
+/// <summary>Which rigidbody values get synchronized.</summary>
+public enum OnSerializeRigidBody
+{
+    OnlyVelocity,
+    OnlyAngularVelocity,
+    All
+}

@@ -1,0 +1,66 @@
+using UnityEngine;
+
+public class attackpower : MonoBehaviour {
+    public int iattacktemplate;
+    public int iattackturnspecial;
+    public int iprimarydmg;
+    public int isecondarydmg;
+    public int ibane;
+    public int iroutine;
+    public int izone;
+    public int iboosterNOTUSED;
+    public int itype;
+    public int imove;
+    public int ibane2;
+    public int iboon;
+    public int itargetsyntax;
+    public int ibanefactor;
+    string sname;
+    public int[] iattackvalues = new int[14];
+    string[] sattackstrings = new string[3];
+    public string sshortdesc;
+    public string sflavquote;
+	
+
+    /// <summary>
+    /// Packs the fields into fixed slots 0 to 13 in this order. Callers read by index, so do not
+    /// reorder.
+    /// </summary>
+    public int[] iattackstate()
+    {
+        
+        iattackvalues[0] = iattacktemplate;
+        iattackvalues[1] = iattackturnspecial;
+        iattackvalues[2] = iprimarydmg;
+        iattackvalues[3] = isecondarydmg;
+        iattackvalues[4] = ibane;
+        iattackvalues[5] = iroutine;
+        iattackvalues[6] = izone;
+        iattackvalues[7] = iboosterNOTUSED;
+        iattackvalues[8] = itype;
+        iattackvalues[9] = imove;
+        iattackvalues[10] = ibane2;
+        iattackvalues[11] = iboon;
+        iattackvalues[12] = itargetsyntax;
+        iattackvalues[13] = ibanefactor;
+
+        
+        // Returns the same array on each call, refilled, so a held reference changes on later
+        // calls.
+        return iattackvalues; 
+    }
+    /// <summary>
+    /// Slot 0 holds the object name, 1 the short description, 2 the flavour quote. The shared array
+    /// is reused on each call.
+    /// </summary>
+    public string[] sattackwords()
+    {
+        sname = gameObject.name;
+        sattackstrings[0] = (sname);
+        sattackstrings[1] = (sshortdesc);
+        sattackstrings[2] = (sflavquote);
+
+
+        return sattackstrings;
+    }
+}

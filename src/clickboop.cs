@@ -1,0 +1,24 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Forwards an NGUI click to another object as a Clickdone message, passing this button.
+/// </summary>
+public class clickboop:MonoBehaviour
+{
+
+public GameObject target;
+
+public clickboop()
+{
+}
+
+private void OnClick()
+{
+#line 7
+// The receiver needs a Clickdone(GameObject) method; the sender is how it tells buttons apart.
+target.SendMessage("Clickdone",base.gameObject);
+#line 8
+print(target);
+}
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Holds no behaviour; attaching it adds nothing.
+/// </summary>
+public class clickpower:MonoBehaviour
+{
+
+public clickpower()
+{
+}
+}

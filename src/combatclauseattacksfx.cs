@@ -1,0 +1,23 @@
+using UnityEngine;
+
+
+public class combatclauseattacksfx:combatclause
+{
+
+public GameObject oparticle;
+
+public combatclauseattacksfx()
+{
+}
+
+/// <summary>
+/// Spawns the particle at the attacker's position and rotation; the instance is not kept.
+/// </summary>
+public override void fireclause(charactercombatsheet target,charactercombatsheet attacker,Combatphase currentphase,ClauseTypes type)
+{
+#line 9
+Instantiate(oparticle,(attacker.transform).position,(attacker.transform).rotation);
+#line 11
+print("SUCCESS! THE CLAUSE SUBTYPE combatclauseattacksfx HAS FIRED!");
+}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class worldobject : MonoBehaviour {
+
+	public string sdescript;
+	public Texture ttexture;
+
+}
