@@ -136,7 +136,9 @@ public enum FoWTileState : byte
 public enum FoeTypes
 {
 	Melee,
-	Ranged
+	Ranged,
+	Monster,
+	HumanoidAttackerMelee
 } 
 
 public enum ForcedMoveTypes
@@ -202,7 +204,8 @@ public enum ItemType
 public enum Movetypes{
 	Run,
 	Skip,
-	Jump
+	Jump,
+	Stop
 }
 
 public enum PcActionTypes{

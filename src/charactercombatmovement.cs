@@ -180,7 +180,7 @@ public class charactercombatmovement : MonoBehaviour
 
 
         }
-        if (movetype == Movetypes.Walk)
+        if (movetype == Movetypes.Run)
 		{
             standardtransition(ispecialanimation);
 

@@ -496,7 +496,7 @@ public class combatmaster : MonoBehaviour {
 
 		currentcombatgrid.sethexthreat();
 		cphase = Combatphase.ChooseAttack;
-		if (aiscript.thisaiaction == AiActionTypes.AttackMove) {	// ...deal with whatever they need to
+		if (aiscript.thisaiaction == AiActionTypes.MoveAttack) {	// ...deal with whatever they need to
 			aiscript.AIattackgo();
 		}
 		else if (aiscript.thisaiaction == AiActionTypes.MoveMove) {

@@ -112,14 +112,14 @@ public class managecombatgui : MonoBehaviour {
 		// only in the attack phase.
 		if(cphase==Combatphase.ChooseMovement || cphase==Combatphase.MoveAfterAttack)
 		{
-			if(buttontype==Buttontypes.Standard&& buttontype==Buttontypes.Standard)
+			if(buttontype==Buttontypes.Attack&& buttontype==Buttontypes.Attack)
 			{
 				infoannouncer=combatscript.attacksonbuttons[ibutton];						
 			}
 		}
 		if(cphase==Combatphase.ChooseAttack)
 		{
-			if(buttontype==Buttontypes.Standard)
+			if(buttontype==Buttontypes.Attack)
 			{
 				infoannouncer=combatscript.attacksonbuttons[ibutton];
 			}
