@@ -125,6 +125,17 @@ public class Session
 		return Find(s) ?? (object)s;
 	}
 
+	// Words split on spaces; a quoted name keeps its spaces. Commands that take one name take the rest of the line.
+	static string[] Split(string line)
+	{
+		var words = new List<string>();
+		foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(line, "\"([^\"]*)\"|(\\S+)"))
+			words.Add(m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value);
+		string[] onename = { "click", "rightclick", "hover", "unhover", "drag", "drop", "show" };
+		if (words.Count > 2 && onename.Contains(words[0])) return new[] { words[0], string.Join(" ", words.Skip(1)) };
+		return words.ToArray();
+	}
+
 	static GameObject Need(string[] a, int i)
 	{
 		if (a.Length <= i) throw new ArgumentException(a[0] + " needs an object name");
