@@ -1,5 +1,5 @@
 // Stand-in for the engine's UnityEngine.Object: names, the null-equality of destroyed objects,
-// Destroy at the end of the frame, Instantiate cloning a whole object tree, FindObjectOfType.
+// Destroy at the end of the frame, Instantiate cloning a whole object tree, FindObjectOfType(s).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -42,6 +42,8 @@ namespace UnityEngine
 		}
 
 		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
+		public static T[] FindObjectsOfType<T>() where T : Object =>
+			World.objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<T>()).ToArray();
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
