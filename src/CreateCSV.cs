@@ -32,7 +32,7 @@ public class CreateCSV : MonoBehaviour
 
 			foreach (KeyValuePair<string,string> pair in dict)
 			{
-				Assign(full, pair.Key, pair.Value, i, 2);
+				Assign(full, pair.Key, pair.Value, i, assets.Length);
 			}
 			++i;
 		}
