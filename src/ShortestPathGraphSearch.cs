@@ -78,13 +78,14 @@ public class ShortestPathGraphSearch<State, Action>
 				else if(nodeInFrontier)
 				{
 					// This node is already in the frontier, see if we have found a new better path to it
-					// If so, lower the priority of the node in the frontier
+					// If so, lower the priority of the node in the frontier and take the new path
 					var childNode = CreateSearchNode(node, action, childState, toState);
 					// Only a strictly lower f changes the queued entry; on a tie the first path
 					// found is kept.
 					if(foundSearchNode.f > childNode.f)
 					{						
 						frontier.Replace(foundSearchNode, foundSearchNode.f, childNode.f);
+						foundSearchNode.parent = node; foundSearchNode.g = childNode.g; foundSearchNode.f = childNode.f; foundSearchNode.action = action;
 					}
 				}
 			}
