@@ -166,6 +166,8 @@ public class Session
 			else if (c is UIProgressBar p) sb.Append(" value=" + p.value.ToString("0.##", CultureInfo.InvariantCulture));
 			else if (c is UIToggle g) sb.Append(" toggle=" + (g.value ? "on" : "off"));
 			else if (c is Gamelogic.Grids.TileCell cell) sb.Append(" colour=" + ColourName(cell.Color));
+			else if (c is Collider col && !col.enabled) sb.Append(" collider=off");
+			else if (c is Renderer r && !r.enabled) sb.Append(" renderer=off");
 		}
 		UnityEngine.Debug.Log(sb.ToString());
 		foreach (Transform child in t) Show(child, indent + "  ");
