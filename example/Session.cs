@@ -168,6 +168,7 @@ public class Session
 			else if (c is Gamelogic.Grids.TileCell cell) sb.Append(" colour=" + ColourName(cell.Color));
 			else if (c is Collider col && !col.enabled) sb.Append(" collider=off");
 			else if (c is Renderer r && !r.enabled) sb.Append(" renderer=off");
+			else if (c is Animator a && a.CurrentState != null) sb.Append(" state=" + a.CurrentState);
 		}
 		UnityEngine.Debug.Log(sb.ToString());
 		foreach (Transform child in t) Show(child, indent + "  ");

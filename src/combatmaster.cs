@@ -1252,8 +1252,8 @@ public class combatmaster : MonoBehaviour {
 					i++;
 				}
                 // Auto-pressing the first move button sets currentmove and imovesleft so movement
-                // can start without a click.
-                if (tattackbuttons[0].gameObject.activeInHierarchy) {
+                // can start without a click; a move going on keeps the moves it has left.
+                if (tattackbuttons[0].gameObject.activeInHierarchy && cphase != Combatphase.Movementgo) {
 				    UIToggle movestancetoggle = tattackbuttons[0].GetComponent<UIToggle>();
 				    movestancetoggle.value = true;
                     presscombatbutton(0, Buttontypes.Attack);

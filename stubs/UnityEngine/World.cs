@@ -67,9 +67,10 @@ namespace UnityEngine
 			if (m.enabled && m.gameObject.activeInHierarchy) Call(m, "OnEnable");
 		}
 
-		// Brings the tree's scripts in line with its active state.
+		// Brings the tree's scripts in line with its active state; a scene being built wakes nothing yet.
 		internal static void Activated(GameObject go)
 		{
+			if (!running) return;
 			bool now = go.activeInHierarchy;
 			if (now != go.wasactive)
 			{
@@ -166,7 +167,9 @@ namespace UnityEngine
 		public static void Activate(params GameObject[] roots)
 		{
 			World.running = true;
-			foreach (GameObject go in roots) go.SetActive(true);
+			// As a loaded scene: every object is there to be found before the first Awake.
+			foreach (GameObject go in roots) go.activeflag = true;
+			foreach (GameObject go in roots) World.Activated(go);
 		}
 
 		public static void Step() { World.Step(); Input.EndFrame(); }
