@@ -1128,8 +1128,8 @@ public class combatmaster : MonoBehaviour {
 	
 	public void attackisover () {	// An attack has (well, guessed to) conclude
 		// This is the real forced move (last argument false), applied after animations end so
-		// later targeting starts from the new positions.
-		gridcellscript[] FMaoecells = currentcombatgrid.gridFMaoe(	// FM everyone affected by the last attack, so the next one doesn't target in a weird spot
+		// later targeting starts from the new positions. A forfeited attack moved no one.
+		gridcellscript[] FMaoecells = cphase != Combatphase.Attackgo ? null : currentcombatgrid.gridFMaoe(	// FM everyone affected by the last attack, so the next one doesn't target in a weird spot
 					currentattackcell.icoord1,
 					currentattackcell.icoord2,
 					currentattackcell,
@@ -1449,7 +1449,7 @@ public class combatmaster : MonoBehaviour {
 			if (currentpcactiontype == PcActionTypes.Move || currentpcactiontype == PcActionTypes.Bonusmove) {
 				pcmoveisover();
 			}
-			if (currentpcactiontype == PcActionTypes.Attack) {
+			else if (currentpcactiontype == PcActionTypes.Attack) {
 				attackisover();
 			}
 		}
