@@ -1,0 +1,139 @@
+using Xunit;
+
+// The combat scene: Aldric (2, 3) and Mira (0, 4) against the Ghoul (2, 1), whose reach threatens
+// the cells around it, and the Brute (1, 1); a wall with a door at (4, 3).
+public class CombatTests
+{
+	static string Show(Session s, string name) => s.Do("show \"" + name + "\"");
+
+	[Fact]
+	public void BattleStartPlacesEveryoneAndHandsTurnsByInitiative()
+	{
+		var s = new Session("combat");
+		Assert.Contains("new character acting!! it's Aldric", s.Log);
+		Assert.Contains("colour=green", Show(s, "(2, 3)"));	// the actor on his start cell
+		Assert.Contains("colour=red", Show(s, "(1, 1)"));	// a foe
+		Assert.Contains("colour=red", Show(s, "(2, 2)"));	// the Ghoul's reach
+		s.Do("click \"Over Button\"");
+		Assert.Contains("Forfeit Attack", Show(s, "Over Button"));
+		Assert.Contains("it's Ghoul", s.Do("click \"Over Button\""));
+		Assert.Contains("it's Mira", s.Do("wait 3"));
+	}
+
+	[Fact]
+	public void PcMoveShowsThePathAndWalksItThroughTheDoorWithinTheMovesLeft()
+	{
+		var s = new Session("combat");
+		s.Do("hover \"(5, 3)\"");
+		Assert.Contains("colour=blue", Show(s, "(4, 3)"));
+		s.Do("unhover \"(5, 3)\"");
+		Assert.Contains("colour=white", Show(s, "(4, 3)"));
+		s.Do("click \"(3, 3)\"");
+		s.Do("wait 1");
+		s.Do("click \"(6, 3)\"");	// three steps; the two moves left end it at (5, 3)
+		s.Do("wait 2");
+		Assert.Contains("Gate state=open", Show(s, "(4, 3)"));
+		Assert.Contains("colour=green", Show(s, "(5, 3)"));
+		Assert.Contains("Forfeit Attack", Show(s, "Over Button"));
+	}
+
+	[Fact]
+	public void ThreatStopsAMoveAndAThreatenedStartAllowsOneStep()
+	{
+		var s = new Session("combat");
+		s.Do("click \"(2, 2)\"");
+		s.Do("wait 1");
+		Assert.Contains("Forfeit Attack", Show(s, "Over Button"));
+		s.Do("click Aldric");
+		Assert.Contains("texture=exposed", s.Do("show \"Aldric/HUD/Bane 0\""));	// the walk's clause on entering threat
+		s.Do("click \"First Button\"");	// Extra Move
+		s.Do("hover \"(2, 4)\"");
+		Assert.Contains("colour=white", Show(s, "(2, 3)"));
+		s.Do("click \"(1, 3)\"");
+		Assert.Contains("it's Ghoul", s.Do("wait 1"));
+		Assert.Contains("texture=blank", s.Do("show \"Aldric/HUD/Bane 0\""));	// turn over: the spent bane is gone
+	}
+
+	[Fact]
+	public void PcAttackPreviewsThenAppliesDamageBanePushAndZone()
+	{
+		var s = new Session("combat");
+		s.Do("click \"(2, 2)\"");
+		s.Do("wait 1");
+		Assert.Contains("label=\"Cleave\"", Show(s, "Attack 2"));
+		Assert.Contains("label=\"Fury\"", Show(s, "Booster 2"));
+		s.Do("hover \"(2, 1)\"");
+		Assert.Contains("\"Takes 35 damage \n Suffers Dazed \n Pushed up to 1 (see path) \n\"", s.Do("show Ghoul/HUD/Preview Label"));
+		Assert.Contains("colour=magenta", Show(s, "(2, 0)"));
+		string hit = s.Do("click \"(2, 1)\"") + s.Do("wait 1");
+		Assert.Contains("combatclausemodaccuracy HAS FIRED", hit);
+		Assert.Contains("FORCED MOVE PATH TO THIS DESTINATION: (2, 0)", hit);
+		string ghoul = s.Do("show Ghoul");
+		Assert.Contains("value=0.65", ghoul);	// 5 + (9 + 1 - 7) * 2 * 5 = 35 damage
+		Assert.Contains("Bane 0 texture=dazed", ghoul);
+		Assert.Contains("Spark(Clone)", ghoul);
+		Assert.Contains("Flames(Clone)", Show(s, "Flames(Clone)"));
+	}
+
+	[Fact]
+	public void EndOfBattleShowsTheGameOverButtons()
+	{
+		var s = new Session("combat");
+		s.Do("click \"(1, 2)\"");
+		s.Do("wait 1");
+		s.Do("click \"Attack 2\"");	// Cleave, with Fury, sweeps both foes
+		s.Do("click \"Booster 2\"");
+		s.Do("click \"(2, 1)\"");
+		Assert.Contains("NPCS ALL DEAD", s.Do("wait 3"));
+		Assert.DoesNotContain("hidden", Show(s, "Game Over"));
+		Assert.Contains("Brute state=dead", s.Do("show Brute"));
+	}
+
+	[Fact]
+	public void HudShowsPortraitsHitPointsBanesAndDetailsOnHover()
+	{
+		var s = new Session("combat");
+		Assert.Contains("texture=aldric", Show(s, "PC Portrait"));
+		s.Do("hover \"Attack 1\"");
+		Assert.Contains("\"Walk\n Move up to 3 hexes.\"", Show(s, "PC Box 1"));
+		s.Do("unhover \"Attack 1\"");
+		Assert.Contains("\"Aldric of the party.\"", Show(s, "PC Box 1"));
+		s.Do("click \"(2, 2)\"");
+		s.Do("wait 1");
+		s.Do("click \"(2, 1)\"");
+		s.Do("wait 1");
+		s.Do("click Ghoul");
+		Assert.Contains("texture=ghoul", Show(s, "NPC Portrait"));
+		Assert.Contains("Hit Points: 65", Show(s, "NPC Box 1"));
+		Assert.Contains("texture=dazed", Show(s, "NPC Bane 0"));
+		s.Do("hover \"NPC Bane 0\"");
+		Assert.Contains("\"Defence -2 while dazed.\"", Show(s, "NPC Box 2"));
+	}
+
+	[Fact]
+	public void PartyButtonsSelectShowTooltipsAndTheGuiWindowsWork()
+	{
+		var s = new Session("combat");
+		Assert.Contains("PC Button 2 toggle=off\n    Label label=\"Mira\"", s.Do("show U1"));
+		s.Do("click Mira");
+		Assert.Contains("PC Button 2 toggle=on", s.Do("show U1"));
+		Assert.Contains("Not their turn!", Show(s, "PC Box 1"));
+		Assert.Contains("hidden", Show(s, "Attack 1"));
+		s.Do("click \"PC Button 1\"");
+		Assert.Contains("PC Button 1 toggle=on", s.Do("show U1"));
+		Assert.Contains("label=\"Walk\"", Show(s, "Attack 1"));
+		s.Do("click Brute");
+		Assert.Contains("\"Brute\"", Show(s, "NPC Name"));
+		s.Do("hover \"PC Button 2\"");
+		Assert.Contains("label=\"Mira\"", s.Do("show Tooltip"));
+		Assert.True(walkmaster.bisOvergui);
+		s.Do("unhover \"PC Button 2\"");
+		Assert.False(walkmaster.bisOvergui);
+		s.Do("click \"Info Button\"");
+		Assert.DoesNotContain("hidden", Show(s, "Info Window"));
+		s.Do("click \"Info Window/Close\"");
+		Assert.Contains("hidden", Show(s, "Info Window"));
+		Assert.Contains("Application.Quit", s.Do("click \"Quit Button\""));
+		Assert.True(s.Quit);
+	}
+}
