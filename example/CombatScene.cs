@@ -121,7 +121,7 @@ public static class CombatScene
 			walkscript.opcbuttons[i] = button;
 		}
 
-		// The combat GUI.
+		// The combat GUI and the combat master, made last: its Start begins the battle once the others have started.
 		GameObject combatgui = Make("Combat GUI");
 		Transform ui = combatgui.transform;
 		GameObject c1 = Make("C1 Combat Master");
