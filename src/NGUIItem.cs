@@ -15,7 +15,7 @@ public class NGUIItem
 	public bool twoHanded;
 	public int minDamage;
 	public int maxDamage;
-	public float attackSpeed = 1;
+	public float attackSpeed;
 	
 	//armor
 	public int armor;
