@@ -1,6 +1,6 @@
 using Xunit;
 
-public class MerchantTest
+public class MerchantTests
 {
 	[Fact]
 	public void BuySplitSellReturnAndTooltip()
