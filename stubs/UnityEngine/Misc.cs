@@ -1,5 +1,5 @@
 // Stand-in for the engine's small services: Debug and print to standard output, Input as the
-// example's commands hold it, Application, Screen, and the attributes scripts carry.
+// example's commands hold it, Application, Screen, Time, and the attributes scripts carry.
 using System;
 using System.Collections.Generic;
 
@@ -43,6 +43,12 @@ namespace UnityEngine
 	{
 		public static int width = 1280;
 		public static int height = 720;
+	}
+
+	public static class Time
+	{
+		// The simulated clock's fixed frame step.
+		public static float deltaTime => World.deltatime;
 	}
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]

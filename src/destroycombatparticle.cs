@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class destroycombatparticle : MonoBehaviour
+{
+    public float ftrashtime;
+    public float freactiontime;
+
+    [HideInInspector]
+    public combatmaster combatscript;
+}
