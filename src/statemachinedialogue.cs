@@ -39,7 +39,7 @@ public class statemachinedialogue : MonoBehaviour {
 		walkscript=GetComponent<walkmaster>();
 	}
 
-	//talking to an npc starts its fsm, with the active pc
+	//talking to an npc starts its fsm (left disabled by the scene, so it waits for this) from the top, with the active pc
 	public void startdialogue(GameObject onewnpc){
 		bisindialogue=true;
 		bisintrigue=false;
@@ -50,7 +50,7 @@ public class statemachinedialogue : MonoBehaviour {
 		odialoguepanel.SetActive(true);
 		lbpcquote.text="";
 		defaultportraits();
-		convofsm.enabled=true;
+		convofsm.Fsm.SetState(convofsm.Fsm.StartState);
 	}
 
 	//the npc's line is keyed by the node's state name, blank when there is none
