@@ -39,6 +39,10 @@ public class dialoguereply : MonoBehaviour {
 		if(brevealed){
 			s=s+(bimpact ? " +" : " -");
 		}
+		//greyed out in the label's own colour code
+		if(bgreyed){
+			s="[808080]"+s+"[-]";
+		}
 		GetComponent<UILabel>().text=s;
 	}
 }

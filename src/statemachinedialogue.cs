@@ -77,7 +77,7 @@ public class statemachinedialogue : MonoBehaviour {
 	//a new reply on the list, remembering the state it came from
 	public void newreply(){
 		GameObject oreply=(GameObject)Instantiate(oreplyprefab);
-		oreply.name="reply "+replies.Count;
+		oreply.name="reply "+(replies.Count+1);
 		oreply.transform.parent=odialogueparent.transform;
 		oreply.SetActive(true);
 		currentreply=oreply.GetComponent<dialoguereply>();
@@ -108,6 +108,11 @@ public class statemachinedialogue : MonoBehaviour {
 		else{
 			portrait.mainTexture=reply.tbefore;
 		}
+	}
+
+	void greyreply(){
+		currentreply.bgreyed=true;
+		currentreply.redraw();
 	}
 
 	void nullreply(){
@@ -149,7 +154,7 @@ public class statemachinedialogue : MonoBehaviour {
 						nullreply();
 					}
 					else{
-						currentreply.bgreyed=true;
+						greyreply();
 					}
 				}
 			}
@@ -269,7 +274,7 @@ public class statemachinedialogue : MonoBehaviour {
 				nullreply();
 			}
 			else{
-				currentreply.bgreyed=true;
+				greyreply();
 			}
 		}
 		else if(bfits){
@@ -357,7 +362,7 @@ public class statemachinedialogue : MonoBehaviour {
 	public void switchpc(GameObject o){
 		if(bispreview){
 			if(System.Array.IndexOf(walkscript.opcs,o)<0){
-				currentreply.bgreyed=true;
+				greyreply();
 			}
 			return;
 		}
