@@ -1,0 +1,111 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class DialogueTests
+{
+	// Plays the commands in a fresh dialogue scene and returns what they printed.
+	static string Play(params string[] commands)
+	{
+		var session = new Session("dialogue");
+		return string.Concat(commands.Select(session.Do));
+	}
+
+	[Fact]
+	public void ChecksSkipTheFailingNodeAndGreyOrNullReplies()
+	{
+		string seen = Play("send U1 startdialogue Warden", "click Replies/reply 1", "show Dialogue");
+		Assert.Contains("NPC Line label=\"Halt. The gate is closed to strangers.\"", seen);
+		Assert.Contains("reply 1 label=\"[808080]Here is your toll.[-]\"", seen);
+		Assert.Contains("reply 2 [hidden] label=\"I know what you hide.\"", seen);
+		Assert.Contains("reply 7 label=\"[808080]Dara would know what to say.[-]\"", seen);
+		Assert.Contains("PC Line label=\"\"", seen);
+	}
+
+	[Fact]
+	public void AClickSaysTheLineAndMovesTheFsmOn()
+	{
+		string seen = Play("send U1 startdialogue Warden", "click Replies/reply 8", "show Dialogue", "click Replies/reply 9", "show NPC Line");
+		Assert.Contains("PC Line label=\"I act from conviction.\"", seen);
+		Assert.Contains("NPC Line label=\"Hm. Go on.\"", seen);
+		Assert.Contains("Coin sprite=coin", seen);
+		Assert.Equal(1, Session.Find("Aldric").GetComponent<dialoguevalues>().icurrentcreed);
+		Assert.Contains("NPC Line label=\"The Scribe looks up from his ledger: \"Names, please.\"\"", seen);
+	}
+
+	[Fact]
+	public void SequencesShowOneStageAndKeepTheEnd()
+	{
+		string seen = Play("send U1 startdialogue Warden", "click Replies/reply 3", "show Replies",
+			"click Replies/reply 4", "click Replies/reply 5", "show Replies");
+		Assert.Contains("reply 3 [hidden] label=\"Why is the gate closed? +\"", seen);
+		Assert.Contains("reply 4 label=\"Who gave the order? -\"", seen);
+		Assert.Contains("reply 4 [hidden] label=\"Who gave the order? -\"", seen);
+		Assert.Contains("reply 5 label=\"Tell me again about the order. +\"", seen);
+	}
+
+	[Fact]
+	public void KnacksFitTheReplyAndTheirTagsAltTheText()
+	{
+		string seen = Play("send U1 startdialogue Magistrate", "show Replies", "click Bryn", "show Replies");
+		Assert.Contains("reply 1 label=\"Hear me, or the whole court will. (Threaten, Recall Law on Envoy)\"", seen);
+		Assert.Contains("reply 2 label=\"The old law says otherwise. (Recall Law)\"", seen);
+		Assert.Contains("reply 3 [hidden] label=\"I don't know the law, but I know wrong.\"", seen);
+		Assert.Contains("reply 4 label=\"[808080]Your spy has been loyal.[-]\"", seen);
+		Assert.Contains("reply 5 label=\"[808080]Let us be reasonable.[-]\"", seen);
+		Assert.Contains("reply 2 [hidden] label=\"The old law says otherwise.\"", seen);
+		Assert.Contains("reply 3 label=\"I don't know the law, but I know wrong.\"", seen);
+		Assert.Contains("reply 5 label=\"Let us be reasonable. (Bribe)\"", seen);
+	}
+
+	[Fact]
+	public void PortraitsViewsAndTheTalkersChange()
+	{
+		var session = new Session("dialogue");
+		session.Do("send U1 startdialogue Warden");
+		Assert.Contains("texture=warden stern", session.Do("show NPC Portrait"));
+		Assert.Equal(new Vector3(4, 0, 9), walkmaster.vfocus);
+		Assert.True(walkmaster.bviewfixed);
+		session.Do("hover Replies/reply 6");
+		Assert.Contains("texture=bryn", session.Do("show PC Portrait"));
+		session.Do("unhover Replies/reply 6");
+		Assert.Contains("texture=aldric", session.Do("show PC Portrait"));
+		session.Do("click Replies/reply 6");
+		string seen = session.Do("show Dialogue");
+		Assert.Contains("NPC Portrait texture=warden\n", seen.Replace("\r", ""));
+		Assert.Contains("PC Portrait texture=bryn", seen);
+		Assert.Contains("reply 1 label=\"Here is your toll.\"", seen);
+		session.Do("click Aldric");
+		Assert.Contains("texture=aldric", session.Do("show PC Portrait"));
+		session.Do("click Replies/reply 9");
+		Assert.Contains("texture=scribe", session.Do("show NPC Portrait"));
+	}
+
+	[Fact]
+	public void LeavingTheHubPairsWithAnNpcAndUnlocksANode()
+	{
+		var session = new Session("dialogue");
+		session.Do("send U1 startdialogue Magistrate");
+		session.Do("click Replies/reply 6");
+		Assert.Contains("texture=envoy", session.Do("show NPC Portrait"));
+		session.Do("click Replies/reply 2");
+		string seen = session.Do("show Dialogue");
+		Assert.Contains("texture=magistrate", seen);
+		Assert.Contains("reply 4 label=\"Your spy has been loyal. (Flatter on Spy)\"", seen);
+		Assert.Contains("reply 6 label=\"A word with the Envoy.\"", seen);
+		Assert.True(intriguetutemaster.bisintute);
+		session.Do("click PC Button 2");
+		Assert.Contains("PC Button 1 toggle=on", session.Do("show Party"));
+	}
+
+	[Theory]
+	[InlineData("reply 7", "Victory: the Magistrate gives way.")]
+	[InlineData("reply 8", "Defeat: the party leaves the court.")]
+	public void VictoryOrDefeatEndsTheIntrigue(string reply, string outcome)
+	{
+		string seen = Play("send U1 startdialogue Magistrate", "click Replies/" + reply, "show Dialogue");
+		Assert.Contains("NPC Line label=\"" + outcome + "\"", seen);
+		Assert.DoesNotContain("reply 1", seen.Substring(seen.IndexOf("Replies")));
+		Assert.False(statemachinedialogue.bisintrigue || statemachinedialogue.bisindialogue || intriguetutemaster.bisintute);
+	}
+}
