@@ -14,7 +14,6 @@ public static class DialogueScene
 		var master = u1.AddComponent<statemachinedialogue>();
 
 		var panel = Child(u1, "Dialogue");
-		master.odialoguepanel = panel;
 		master.lbnpcquote = Child(panel, "NPC Line").AddComponent<UILabel>();
 		master.lbpcquote = Child(panel, "PC Line").AddComponent<UILabel>();
 		master.npcportrait = Child(panel, "NPC Portrait").AddComponent<UITexture>();

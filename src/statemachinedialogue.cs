@@ -11,7 +11,6 @@ public class statemachinedialogue : MonoBehaviour {
 	public bool bispreview;
 
 	//the dialogue panel
-	public GameObject odialoguepanel;
 	public UILabel lbnpcquote;				//the npc's line
 	public UILabel lbpcquote;				//the line the pc said last
 	public UITexture pcportrait;
@@ -47,7 +46,6 @@ public class statemachinedialogue : MonoBehaviour {
 		onpc=onewnpc;
 		opc=walkmaster.oactivepc;
 		convofsm=onewnpc.GetComponent<PlayMakerFSM>();
-		odialoguepanel.SetActive(true);
 		lbpcquote.text="";
 		defaultportraits();
 		convofsm.Fsm.SetState(convofsm.Fsm.StartState);
