@@ -158,6 +158,7 @@ public class Session
 		GameObject go = t.gameObject;
 		var sb = new StringBuilder(indent + go.name);
 		if (!go.activeInHierarchy) sb.Append(" [hidden]");
+		if (t.parent && t.parent.GetComponent<UITable>()) sb.Append(" at " + t.localPosition);
 		foreach (Component c in go.GetComponents<Component>())
 		{
 			if (c is UILabel l) sb.Append(" label=\"" + l.text + "\"");
@@ -168,6 +169,7 @@ public class Session
 			else if (c is Gamelogic.Grids.TileCell cell) sb.Append(" colour=" + ColourName(cell.Color));
 			else if (c is Collider col && !col.enabled) sb.Append(" collider=off");
 			else if (c is Renderer r && !r.enabled) sb.Append(" renderer=off");
+			else if (c.GetType() == typeof(UIWidget)) sb.Append(" width=" + ((UIWidget)c).width);
 		}
 		UnityEngine.Debug.Log(sb.ToString());
 		foreach (Transform child in t) Show(child, indent + "  ");

@@ -73,7 +73,8 @@ public static class UiScene
 		GameObject camera = Make("GUI Camera", ui);
 		camera.layer = 5;
 		camera.AddComponent<checklayer>();
-		GameObject mover = Make("Locator", ui);
+		GameObject mover = Make("Locator", Make("Moved Parent", ui).transform);
+		mover.transform.parent.localPosition = new Vector3(1, 0, 0);
 		mover.transform.localPosition = new Vector3(2, 0, 0);
 		mover.AddComponent<checklocation>();
 		GameObject hazard = Make("Hazard Pit");
