@@ -9,6 +9,8 @@ public static class DialogueScene
 {
 	public static GameObject[] Build()
 	{
+		// No battle here: the combat flag, raised from the start, is down as after a battle.
+		combatmaster.bisincombat = false;
 		var u1 = new GameObject("U1");
 		var walk = u1.AddComponent<walkmaster>();
 		var master = u1.AddComponent<statemachinedialogue>();

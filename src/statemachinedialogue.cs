@@ -65,7 +65,9 @@ public class statemachinedialogue : MonoBehaviour {
 	}
 
 	void clearreplies(){
+		//hidden at once, so the table lays out only the new ones
 		foreach(dialoguereply r in replies){
+			r.gameObject.SetActive(false);
 			Destroy(r.gameObject);
 		}
 		replies.Clear();

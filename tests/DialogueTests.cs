@@ -1,20 +1,24 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
 public class DialogueTests
 {
-	// Plays the commands in a fresh dialogue scene and returns what they printed.
-	static string Play(params string[] commands)
-	{
-		var session = new Session("dialogue");
-		return string.Concat(commands.Select(session.Do));
-	}
+	// Plays the commands in a fresh dialogue scene and returns what they printed, reply places left out.
+	static string Play(params string[] commands) => Do(new Session("dialogue"), commands);
+
+	static string Do(Session session, params string[] commands) =>
+		Regex.Replace(string.Concat(commands.Select(session.Do)), @" at \([^)]*\)", "");
 
 	[Fact]
 	public void ChecksSkipTheFailingNodeAndGreyOrNullReplies()
 	{
-		string seen = Play("send U1 startdialogue Warden", "click Replies/reply 1", "show Dialogue");
+		var session = new Session("dialogue");
+		session.Do("send U1 startdialogue Warden");
+		session.Do("wait 0.1");
+		Assert.Contains("reply 3 at (0.0, -100.0, 0.0)", session.Do("show Replies"));
+		string seen = Do(session, "click Replies/reply 1", "show Dialogue");
 		Assert.Contains("NPC Line label=\"Halt. The gate is closed to strangers.\"", seen);
 		Assert.Contains("reply 1 label=\"[808080]Here is your toll.[-]\"", seen);
 		Assert.Contains("reply 2 [hidden] label=\"I know what you hide.\"", seen);
@@ -63,22 +67,22 @@ public class DialogueTests
 	{
 		var session = new Session("dialogue");
 		session.Do("send U1 startdialogue Warden");
-		Assert.Contains("texture=warden stern", session.Do("show NPC Portrait"));
+		Assert.Contains("texture=warden stern", Do(session, "show NPC Portrait"));
 		Assert.Equal(new Vector3(4, 0, 9), walkmaster.vfocus);
 		Assert.True(walkmaster.bviewfixed);
 		session.Do("hover Replies/reply 6");
-		Assert.Contains("texture=bryn", session.Do("show PC Portrait"));
+		Assert.Contains("texture=bryn", Do(session, "show PC Portrait"));
 		session.Do("unhover Replies/reply 6");
-		Assert.Contains("texture=aldric", session.Do("show PC Portrait"));
+		Assert.Contains("texture=aldric", Do(session, "show PC Portrait"));
 		session.Do("click Replies/reply 6");
-		string seen = session.Do("show Dialogue");
+		string seen = Do(session, "show Dialogue");
 		Assert.Contains("NPC Portrait texture=warden\n", seen.Replace("\r", ""));
 		Assert.Contains("PC Portrait texture=bryn", seen);
 		Assert.Contains("reply 1 label=\"Here is your toll.\"", seen);
 		session.Do("click Aldric");
-		Assert.Contains("texture=aldric", session.Do("show PC Portrait"));
+		Assert.Contains("texture=aldric", Do(session, "show PC Portrait"));
 		session.Do("click Replies/reply 9");
-		Assert.Contains("texture=scribe", session.Do("show NPC Portrait"));
+		Assert.Contains("texture=scribe", Do(session, "show NPC Portrait"));
 	}
 
 	[Fact]
@@ -87,15 +91,15 @@ public class DialogueTests
 		var session = new Session("dialogue");
 		session.Do("send U1 startdialogue Magistrate");
 		session.Do("click Replies/reply 6");
-		Assert.Contains("texture=envoy", session.Do("show NPC Portrait"));
+		Assert.Contains("texture=envoy", Do(session, "show NPC Portrait"));
 		session.Do("click Replies/reply 2");
-		string seen = session.Do("show Dialogue");
+		string seen = Do(session, "show Dialogue");
 		Assert.Contains("texture=magistrate", seen);
 		Assert.Contains("reply 4 label=\"Your spy has been loyal. (Flatter on Spy)\"", seen);
 		Assert.Contains("reply 6 label=\"A word with the Envoy.\"", seen);
 		Assert.True(intriguetutemaster.bisintute);
 		session.Do("click PC Button 2");
-		Assert.Contains("PC Button 1 toggle=on", session.Do("show Party"));
+		Assert.Contains("PC Button 1 toggle=on", Do(session, "show Party"));
 	}
 
 	[Theory]
