@@ -87,17 +87,20 @@ public static class CombatScene
 		cleave.PrimaryDmgTargets = new[] { TargetTypes.FoesOnly };
 		combatbooster steady = Booster(assets, "Steady", "Accuracy +1.", 0, 0, 1);
 		combatbooster fury = Booster(assets, "Fury", "Damage +10, crit +2, accuracy +2.", 10, 2, 2);
-		combatattack claw = Attack(assets, "Claw", "A raking claw.", "", 4, 1, hitfx, false);
-		combatattack club = Attack(assets, "Club", "A heavy swing.", "", 6, 1, hitfx, false);
+		combatattack claw = Attack(assets, "Claw", "A raking, dazing claw.", "", 6, 2, hitfx, false);
+		claw.banelist = new[] { dazing };
+		combatattack club = Attack(assets, "Club", "A heavy swing.", "", 8, 2, hitfx, false);
 		combatbooster snarl = Booster(assets, "Snarl", "No bonus.", 0, 0, 0);
 		creaturetypes flesh = Make("Flesh", assets).AddComponent<creaturetypes>();
 
 		// The combatants, placed on their start cells by the combat master.
 		GameObject aldric = Character("Aldric", true, cells[2, 3], 4, 2, new[] { smite, cleave }, new[] { steady, fury }, walk, flesh);
-		GameObject mira = Character("Mira", true, cells[0, 4], 3, 3, new[] { smite }, new[] { steady }, walk, flesh);
+		GameObject mira = Character("Mira", true, cells[0, 4], 3, 2, new[] { smite }, new[] { steady }, walk, flesh);
 		GameObject ghoul = Character("Ghoul", false, cells[2, 1], 3, 2, new[] { claw }, new[] { snarl }, walk, flesh);
 		ghoul.GetComponent<charactercombatsheet>().FoeType = FoeTypes.Monster;
 		GameObject brute = Character("Brute", false, cells[1, 1], 3, 2, new[] { club }, new[] { snarl }, walk, flesh);
+		// A foe on watch beyond the wall, not in this fight: out of the party's sight until they pass the door.
+		GameObject sentry = Character("Sentry", false, cells[7, 3], 3, 2, new[] { club }, new[] { snarl }, walk, flesh);
 		GameObject battle = Make("Battle");
 		combatspecs specs = battle.AddComponent<combatspecs>();
 		specs.thiscombatsgrid = gridscript;
@@ -170,7 +173,17 @@ public static class CombatScene
 		master.ozonemasterprefab.AddComponent<combatzonemaster>();
 		CombatFsm(fsm.Fsm);
 
-		return new[] { c1, u1, combatgui, grid, fog, callbacks, battle, aldric, mira, ghoul, brute };
+		// Barks: lines by number from Localization.txt; slot 0 is Aldric's, said once more (ibarkonce 1),
+		// slot 1 has no speaker (whoever enters says it), slots 2 and 3 are the foes'.
+		GameObject barks = Make("Barks");
+		barkmaster barker = barks.AddComponent<barkmaster>();
+		barker.ibarkindex = new[] { 101, 102, 103, 104 };
+		barker.tbarkchars = new[] { aldric.transform, null, ghoul.transform, brute.transform };
+		barker.ibarkonce = new[] { 1, 0, 0, 0 };
+		BarkTrigger("Door Trigger", barks.transform, true, 0, 1);
+		BarkTrigger("Ghoul Trigger", barks.transform, false, 2, 3);
+
+		return new[] { c1, u1, combatgui, grid, fog, callbacks, battle, aldric, mira, ghoul, brute, sentry, barks };
 	}
 
 	const int Breach = 5, Knockback = 30;
@@ -218,7 +231,7 @@ public static class CombatScene
 		go.AddComponent<Animator>().states = CharacterStates();
 		go.AddComponent<Rigidbody>();
 		go.AddComponent<CapsuleCollider>();
-		if (pc) go.AddComponent<FoWPlayerUnit>();
+		if (pc) go.AddComponent<FoWPlayerUnit>(); else go.AddComponent<FoWNonPlayerUnit>();
 		charactercombatsheet sheet = go.AddComponent<charactercombatsheet>();
 		sheet.bispc = pc;
 		sheet.iaccuracy = accuracy;
@@ -255,7 +268,27 @@ public static class CombatScene
 		Label("Preview Label", hud.transform);
 		Make("HP Bar", hud.transform).AddComponent<UISlider>();
 		for (int i = 0; i < 5; i++) Make("Bane " + i, hud.transform).AddComponent<UITexture>();
+		// The bark balloon over the HUD, shown while a line is said.
+		go.AddComponent<dialoguehud>().omyhud = hud;
+		hud.AddComponent<objecttooltip>();
+		GameObject balloon = Make("Container", hud.transform);
+		balloon.SetActive(false);
+		Label("Name Label", balloon.transform);
+		Make("Texture", balloon.transform).AddComponent<UITexture>();
+		// The body the camera sees: out of view, the HUD goes.
+		GameObject model = Make("Model", go.transform);
+		model.AddComponent<Renderer>();
+		model.AddComponent<rendercheck>();
 		return go;
+	}
+
+	static void BarkTrigger(string name, Transform barks, bool onceperentry, params int[] slots)
+	{
+		GameObject trigger = Make(name, barks);
+		trigger.AddComponent<BoxCollider>().isTrigger = true;
+		barkscript script = trigger.AddComponent<barkscript>();
+		script.ibarks = slots;
+		script.bbarkonceperentry = onceperentry;
 	}
 
 	static T Power<T>(Transform assets, string name, string description, string quote) where T : combatpower

@@ -1,7 +1,7 @@
 using Xunit;
 
 // The combat scene: Aldric (2, 3) and Mira (0, 4) against the Ghoul (2, 1), whose reach threatens
-// the cells around it, and the Brute (1, 1); a wall with a door at (4, 3).
+// the cells around it, and the Brute (1, 1); a wall with a door at (4, 3), the Sentry (7, 3) beyond it.
 public class CombatTests
 {
 	static string Show(Session s, string name) => s.Do("show \"" + name + "\"");
@@ -108,6 +108,8 @@ public class CombatTests
 		Assert.Contains("texture=dazed", Show(s, "NPC Bane 0"));
 		s.Do("hover \"NPC Bane 0\"");
 		Assert.Contains("\"Defence -2 while dazed.\"", Show(s, "NPC Box 2"));
+		s.Do("send Ghoul/Model OnBecameInvisible");	// out of the camera's view
+		Assert.Contains("HUD [hidden]", s.Do("show Ghoul"));
 	}
 
 	[Fact]
@@ -135,5 +137,64 @@ public class CombatTests
 		Assert.Contains("hidden", Show(s, "Info Window"));
 		Assert.Contains("Application.Quit", s.Do("click \"Quit Button\""));
 		Assert.True(s.Quit);
+	}
+
+	[Fact]
+	public void TheAiPlaysTheFoesTurnsUntilABattleLeftToRunEnds()
+	{
+		var s = new Session("combat");
+		s.Do("click \"Over Button\"");
+		Assert.Contains("it's Ghoul", s.Do("click \"Over Button\""));
+		string turn = s.Do("wait 3");
+		Assert.Contains("Ghoul (charactercombatsheet) BEST MOVE: Walk (combatmove) BEST DESTINATION: (2, 2)", turn);
+		Assert.Contains("PRIMARY DAMAGE ON: Aldric", turn);
+		Assert.Contains("it's Mira", turn);
+		Assert.Equal("(2, 2)", Session.Find("Ghoul").GetComponent<charactercombatmovement>().homegrid.name);
+		string aldric = s.Do("show Aldric/HUD");
+		Assert.Contains("value=0.82", aldric);	// 6 + (8 - 7) * 2 * 6 = 18 damage
+		Assert.Contains("Bane 0 texture=dazed", aldric);
+		Assert.Contains("Preview Label label=\"\"", aldric);
+		for (int i = 0; i < 10 && !s.Log.Contains("PCS ALL DEAD"); i++)
+		{
+			s.Do("click \"Over Button\"");
+			s.Do("click \"Over Button\"");
+			s.Do("wait 7");
+		}
+		Assert.DoesNotContain("hidden", Show(s, "Game Over"));
+	}
+
+	[Fact]
+	public void BarksShowTheSpeakersLocalizedLineThenClear()
+	{
+		var s = new Session("combat");
+		s.Do("enter Aldric \"Door Trigger\"");	// his own line, to be said once more
+		Assert.Contains("\"The door. Stay close behind me.\"", s.Do("show Aldric/HUD/Container"));
+		s.Do("wait 2");
+		Assert.Contains("Container [hidden]", s.Do("show Aldric/HUD/Container"));
+		Assert.DoesNotContain("BARKING", s.Do("enter Aldric \"Door Trigger\""));	// once per entry: 30 seconds to wait
+		s.Do("wait 30");
+		s.Do("enter Aldric \"Door Trigger\"");	// his line spent, he says the one with no speaker
+		Assert.Contains("\"Did you hear that?\"", s.Do("show Aldric/HUD/Container"));
+		s.Do("enter Mira \"Ghoul Trigger\"");	// both foes say theirs
+		Assert.Contains("\"Fresh meat...\"", s.Do("show Ghoul/HUD/Container"));
+		Assert.Contains("\"Crush them!\"", s.Do("show Brute/HUD/Container"));
+	}
+
+	[Fact]
+	public void AWallHidesAFoeInSightRangeAndOpenGroundShowsIt()
+	{
+		var s = new Session("combat");
+		Assert.Contains("HUD [hidden]", s.Do("show Sentry/HUD"));
+		Assert.DoesNotContain("HUD [hidden]", s.Do("show Ghoul/HUD"));
+		s.Do("click \"(3, 3)\"");
+		s.Do("wait 1");
+		s.Do("click \"(6, 3)\"");	// through the door to (5, 3)
+		s.Do("wait 0.5");
+		FoWPlayerUnit sight = Session.Find("Aldric").GetComponent<FoWPlayerUnit>();
+		Assert.Equal(6, sight.ViewRadiusInTiles);	// moving
+		s.Do("wait 2");
+		Assert.Equal(12, sight.ViewRadiusInTiles);
+		Assert.Equal("Grid", Session.Find("(4, 3)").tag);	// the open door blocks sight no more
+		Assert.DoesNotContain("HUD [hidden]", s.Do("show Sentry/HUD"));
 	}
 }
