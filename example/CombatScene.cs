@@ -1,5 +1,6 @@
 // Scene `combat`: a skirmish on a hex grid, Aldric and Mira against a Ghoul and a Brute, the turns
-// run by the combat master's FSM. A wall with a door splits the grid; Aldric acts first.
+// run by the combat master's FSM and the foes' by its AI. A wall with a door splits the grid, a
+// Sentry watching beyond it; Aldric acts first. Bark triggers stand under Barks.
 // Cells are named "(x, y)": x runs east, y north-east.
 using System.Collections.Generic;
 using Gamelogic.Grids;
