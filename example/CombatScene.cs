@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using Gamelogic.Grids;
 using HutongGames.PlayMaker;
 using UnityEngine;
+using static SceneParts;
 
 public static class CombatScene
 {
@@ -376,14 +377,6 @@ public static class CombatScene
 		return go.transform;
 	}
 
-	static GameObject Make(string name, Transform parent = null)
-	{
-		var go = new GameObject(name);
-		if (parent != null) go.transform.SetParent(parent, false);
-		return go;
-	}
-
-	static UILabel Label(string name, Transform parent) => Make(name, parent).AddComponent<UILabel>();
 }
 
 // The "idle" parameter as the rest pose sets it: true in the idle state, false out of it.

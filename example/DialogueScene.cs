@@ -4,6 +4,7 @@
 using System.Collections.Generic;
 using HutongGames.PlayMaker;
 using UnityEngine;
+using static SceneParts;
 
 public static class DialogueScene
 {
@@ -15,12 +16,12 @@ public static class DialogueScene
 		var walk = u1.AddComponent<walkmaster>();
 		var master = u1.AddComponent<statemachinedialogue>();
 
-		var panel = Child(u1, "Dialogue");
-		master.lbnpcquote = Child(panel, "NPC Line").AddComponent<UILabel>();
-		master.lbpcquote = Child(panel, "PC Line").AddComponent<UILabel>();
-		master.npcportrait = Child(panel, "NPC Portrait").AddComponent<UITexture>();
-		master.pcportrait = Child(panel, "PC Portrait").AddComponent<UITexture>();
-		var replies = Child(panel, "Replies");
+		var panel = Make("Dialogue", u1.transform);
+		master.lbnpcquote = Make("NPC Line", panel.transform).AddComponent<UILabel>();
+		master.lbpcquote = Make("PC Line", panel.transform).AddComponent<UILabel>();
+		master.npcportrait = Make("NPC Portrait", panel.transform).AddComponent<UITexture>();
+		master.pcportrait = Make("PC Portrait", panel.transform).AddComponent<UITexture>();
+		var replies = Make("Replies", panel.transform);
 		replies.AddComponent<UITable>();
 		replies.AddComponent<tablecheck>();
 		master.odialogueparent = replies;
@@ -28,14 +29,14 @@ public static class DialogueScene
 		// Prefabs: a reply and an icon, kept out of the world's way.
 		var prefabs = new GameObject("Prefabs");
 		prefabs.SetActive(false);
-		var reply = Child(prefabs, "Reply");
+		var reply = Make("Reply", prefabs.transform);
 		reply.AddComponent<UILabel>();
 		reply.AddComponent<dialoguereply>();
 		master.oreplyprefab = reply;
-		var coin = Child(prefabs, "Coin");
+		var coin = Make("Coin", prefabs.transform);
 		coin.AddComponent<UISprite>().spriteName = "coin";
 
-		var party = Child(u1, "Party");
+		var party = Make("Party", u1.transform);
 		GameObject aldric = Pc("Aldric", 3, new[] { "Honour", "Mercy" },
 			new[] { "Threaten", "Flatter", "Recall Law" }, new[] { "critical", "supportive", "critical" }, new[] { "bold", "gentle", "lore" });
 		GameObject bryn = Pc("Bryn", 10, new[] { "Coin" },
@@ -44,11 +45,11 @@ public static class DialogueScene
 		GameObject[] pcs = { aldric, bryn };
 		for (int i = 0; i < pcs.Length; i++)
 		{
-			var button = Child(party, "PC Button " + (i + 1));
+			var button = Make("PC Button " + (i + 1), party.transform);
 			button.SetActive(false);
 			button.AddComponent<UIToggle>().group = 1;
 			button.AddComponent<clickpcbutton>().ocontrol = u1;
-			Child(button, "Label").AddComponent<UILabel>();
+			Make("Label", button.transform).AddComponent<UILabel>();
 			walk.opcs[i] = pcs[i];
 			walk.opcbuttons[i] = button;
 			pcs[i].AddComponent<walkingpc>().opcselectbutton = button;
@@ -67,13 +68,6 @@ public static class DialogueScene
 		Intrigue(magistrate.GetComponent<PlayMakerFSM>().Fsm);
 
 		return new[] { u1, prefabs, aldric, bryn, dara, warden, scribe, magistrate, envoy, spy, gate };
-	}
-
-	static GameObject Child(GameObject parent, string name)
-	{
-		var go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
 	}
 
 	static GameObject Pc(string name, int gold, string[] creeds, string[] knacks, string[] types, string[] tags)

@@ -3,6 +3,7 @@
 // ui camera, tagged as NGUIMerchantSlot.Start looks them up.
 using System.Collections.Generic;
 using UnityEngine;
+using static SceneParts;
 
 public static class MerchantScene
 {
@@ -15,26 +16,26 @@ public static class MerchantScene
 		var font = new GameObject("Font").AddComponent<UIFont>();
 		atlas.gameObject.SetActive(false); font.gameObject.SetActive(false);
 
-		Child(root, "Camera", "uiCamera").AddComponent<Camera>();
+		Tagged(Make("Camera", root.transform), "uiCamera").AddComponent<Camera>();
 
-		GameObject tooltip = Child(root, "Tooltip");
-		UISprite background = Child(tooltip, "Background").AddComponent<UISprite>();
-		UILabel label = Child(tooltip, "Label").AddComponent<UILabel>();
+		GameObject tooltip = Make("Tooltip", root.transform);
+		UISprite background = Make("Background", tooltip.transform).AddComponent<UISprite>();
+		UILabel label = Make("Label", tooltip.transform).AddComponent<UILabel>();
 		background.gameObject.SetActive(false); label.gameObject.SetActive(false);
 
-		GameObject inv = Child(root, "Inventory", "Inventory");
+		GameObject inv = Tagged(Make("Inventory", root.transform), "Inventory");
 		var inventory = inv.AddComponent<NGUIInventory>();
 		inventory.emptySlotName = "emptyslot"; inventory.atlas = atlas; inventory.labelFont = font;
 		for (int i = 1; i <= 6; i++)
 		{
-			GameObject go = Child(inv, "I" + i);
+			GameObject go = Make("I" + i, inv.transform);
 			go.AddComponent<UISprite>().atlas = atlas;
 			var slot = go.AddComponent<NGUIInventorySlot>();
 			slot.item = i == 1 ? Item("Leather Boots", "boots", ItemType.boots, armor: 4, dexterity: 2) : new NGUIItem();
-			slot.stackLabel = Child(go, "Count").AddComponent<UILabel>();
+			slot.stackLabel = Make("Count", go.transform).AddComponent<UILabel>();
 		}
 
-		GameObject mer = Child(root, "Merchant", "Merchant");
+		GameObject mer = Tagged(Make("Merchant", root.transform), "Merchant");
 		var merchant = mer.AddComponent<NGUIMerchant>();
 		merchant.weapons = new List<NGUIItem> {
 			Item("Sword", "sword", ItemType.weapon, min: 10, max: 20, speed: 1.5f, strenght: 5),
@@ -47,30 +48,29 @@ public static class MerchantScene
 		foreach (string tab in new[] { "Weapons", "Armor", "Misc" }) Button(mer, tab, mer);
 		for (int i = 1; i <= 4; i++)
 		{
-			GameObject go = Child(mer, "M" + i);
+			GameObject go = Make("M" + i, mer.transform);
 			go.AddComponent<UISprite>().atlas = atlas;
 			var slot = go.AddComponent<NGUIMerchantSlot>();
 			slot.tooltipBackground = background; slot.tooltipLabel = label;
 		}
 
-		GameObject split = Child(root, "SplitWindow", "ItemSplitWindow");
-		split.AddComponent<NGUIItemSplitWindow>().stackLabel = Child(split, "Amount").AddComponent<UILabel>();
+		GameObject split = Tagged(Make("SplitWindow", root.transform), "ItemSplitWindow");
+		split.AddComponent<NGUIItemSplitWindow>().stackLabel = Make("Amount", split.transform).AddComponent<UILabel>();
 		foreach (string button in new[] { "Less", "More", "Ok" }) Button(split, button, split);
 
 		return new[] { root };
 	}
 
-	static GameObject Child(GameObject parent, string name, string tag = "Untagged")
+	static GameObject Tagged(GameObject go, string tag)
 	{
-		var go = new GameObject(name) { tag = tag };
-		go.transform.SetParent(parent.transform, false);
+		go.tag = tag;
 		return go;
 	}
 
 	// A button sends its message (named as the button) to the target when clicked.
 	static void Button(GameObject parent, string name, GameObject target)
 	{
-		GameObject go = Child(parent, name);
+		GameObject go = Make(name, parent.transform);
 		go.AddComponent<UISprite>().spriteName = "button";
 		var message = go.AddComponent<UIButtonMessage>();
 		message.target = target; message.functionName = name;

@@ -1,21 +1,15 @@
 // Scene `ui`: the small UI and test scripts, each on an object the way the engine or NGUI reaches it.
 using Gamelogic.Grids;
 using UnityEngine;
+using static SceneParts;
 
 public static class UiScene
 {
-	static GameObject Make(string name, Transform parent = null)
-	{
-		var go = new GameObject(name);
-		if (parent != null) go.transform.SetParent(parent, false);
-		return go;
-	}
-
 	static GameObject Label(string name, Transform parent, string text)
 	{
-		GameObject go = Make(name, parent);
-		go.AddComponent<UILabel>().text = text;
-		return go;
+		UILabel label = SceneParts.Label(name, parent);
+		label.text = text;
+		return label.gameObject;
 	}
 
 	public static GameObject[] Build()
