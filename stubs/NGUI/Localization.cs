@@ -26,12 +26,12 @@ public static class Localization
 		return column >= 0 && table.TryGetValue(key, out string[] row) && column < row.Length ? row[column] : null;
 	}
 
-	// Reads the table again whenever the file's text has changed.
+	// Reads the table once a play.
 	static void Load()
 	{
+		if (loadedText != null) return;
 		TextAsset asset = Resources.Load<TextAsset>("Localization");
 		string text = asset ? asset.text : "";
-		if (text == loadedText) return;
 		loadedText = text;
 		table.Clear();
 		languages = new string[0];
