@@ -24,7 +24,6 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => owner.GetComponentsInChildren<T>(includeInactive);
 		public void SendMessage(string methodName) => owner.SendMessage(methodName);
 		public void SendMessage(string methodName, object value) => owner.SendMessage(methodName, value);
-		public bool CompareTag(string t) => owner.tag == t;
 	}
 
 	public class Behaviour : Component
@@ -40,7 +39,6 @@ namespace UnityEngine
 				if (gameObject.wasactive && this is MonoBehaviour m) World.Call(m, value ? "OnEnable" : "OnDisable");
 			}
 		}
-		public bool isActiveAndEnabled => isenabled && gameObject.activeInHierarchy;
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -63,8 +61,6 @@ namespace UnityEngine
 			c.Advance();
 			return c;
 		}
-		public void StopCoroutine(Coroutine c) { if (c != null) c.done = true; }
-		public void StopAllCoroutines() { foreach (Coroutine c in coroutines) c.done = true; }
 
 		public static void print(object message) => Debug.Log(message);
 	}

@@ -88,6 +88,5 @@ namespace UnityEngine
 
 		public static GameObject FindGameObjectWithTag(string tag) => World.objects.FirstOrDefault(o => o.tag == tag && o.activeInHierarchy);
 		public static GameObject[] FindGameObjectsWithTag(string tag) => World.objects.Where(o => o.tag == tag && o.activeInHierarchy).ToArray();
-		public bool CompareTag(string t) => tag == t;
 	}
 }

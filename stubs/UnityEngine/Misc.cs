@@ -10,8 +10,6 @@ namespace UnityEngine
 		// Where log lines go; standard output unless a test listens.
 		public static System.IO.TextWriter Output = Console.Out;
 		public static void Log(object message) => Output.WriteLine(message?.ToString() ?? "Null");
-		public static void LogWarning(object message) => Log(message);
-		public static void LogError(object message) => Log(message);
 	}
 
 	public enum KeyCode { None, Escape, LeftShift, RightShift, Space, Return, Tab, Mouse0, Mouse1, Mouse2 }

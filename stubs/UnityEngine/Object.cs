@@ -30,7 +30,6 @@ namespace UnityEngine
 		// Takes effect at the end of the frame.
 		public static void Destroy(Object obj) { if (obj) World.destroyqueue.Add(obj); }
 		public static void DestroyObject(Object obj) => Destroy(obj);
-		public static void DestroyImmediate(Object obj) => World.DestroyNow(obj);
 
 		public static Object FindObjectOfType(Type type)
 		{
@@ -52,8 +51,6 @@ namespace UnityEngine
 			if (t != null) { t.position = position; t.rotation = rotation; }
 			return clone;
 		}
-
-		public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
 
 		// Clones the object's whole tree with its components, copying their fields; references
 		// into the cloned tree point at the clones. An active clone is woken at once.
@@ -135,6 +132,5 @@ namespace UnityEngine
 	{
 		public string text;
 		public TextAsset(string name, string text) { this.name = name; this.text = text; }
-		public byte[] bytes => System.Text.Encoding.UTF8.GetBytes(text ?? "");
 	}
 }

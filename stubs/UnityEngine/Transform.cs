@@ -14,9 +14,6 @@ namespace UnityEngine
 		public Vector3 localScale = Vector3.one;
 
 		public Transform parent { get => parentref; set => SetParent(value, true); }
-		public Transform root => parentref == null ? this : parentref.root;
-		public int childCount => children.Count;
-		public Transform GetChild(int i) => children[i];
 		public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
 		public void SetParent(Transform p, bool worldPositionStays = true)
@@ -48,7 +45,6 @@ namespace UnityEngine
 
 		public Vector3 lossyScale => parentref == null ? localScale : Vector3.Scale(parentref.lossyScale, localScale);
 		public Vector3 forward => rotation * Vector3.forward;
-		public Vector3 eulerAngles => rotation.eulerAngles;
 
 		// A child by name, or by a path of names separated by '/'.
 		public Transform Find(string n)
@@ -63,8 +59,5 @@ namespace UnityEngine
 			}
 			return t;
 		}
-
-		public bool IsChildOf(Transform p) => this == p || (parentref != null && parentref.IsChildOf(p));
-		public void LookAt(Vector3 target) => rotation = Quaternion.LookRotation(target - position);
 	}
 }
