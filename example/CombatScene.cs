@@ -89,6 +89,15 @@ public static class CombatScene
 		cleave.PrimaryDmgTargets = new[] { TargetTypes.FoesOnly };
 		combatbooster steady = Booster(assets, "Steady", "Accuracy +1.", 0, 0, 1);
 		combatbooster fury = Booster(assets, "Fury", "Damage +10, crit +2, accuracy +2.", 10, 2, 2);
+		// Mira's bolt: a ranged burst whose shot flies to the target (its reaction time the flight), the hit landing with it.
+		combatattack bolt = Attack(assets, "Bolt", "A bolt that bursts on a foe up to 4 hexes away.", "Hold still.", 4, 2, hitfx, false);
+		bolt.irange = 4;
+		bolt.buseinmelee = false;
+		bolt.attackaoe = bolt.gameObject.AddComponent<aoebursttargetranged>();
+		bolt.attackaoe.branged = true;
+		destroyparticleontarget shot = Make("Bolt Shot", assets).AddComponent<destroyparticleontarget>();
+		shot.freactiontime = 0.5f;
+		bolt.AttackSfxByStyle[0].oattackparticle = shot.gameObject;
 		combatattack claw = Attack(assets, "Claw", "A raking, dazing claw.", "", 6, 2, hitfx, false);
 		claw.banelist = new[] { dazing };
 		combatattack club = Attack(assets, "Club", "A heavy swing.", "", 8, 2, hitfx, false);
@@ -97,7 +106,7 @@ public static class CombatScene
 
 		// The combatants, placed on their start cells by the combat master.
 		GameObject aldric = Character("Aldric", true, cells[2, 3], 4, 2, new[] { smite, cleave }, new[] { steady, fury }, walk, flesh);
-		GameObject mira = Character("Mira", true, cells[0, 4], 3, 2, new[] { smite }, new[] { steady }, walk, flesh);
+		GameObject mira = Character("Mira", true, cells[0, 4], 3, 2, new[] { smite, bolt }, new[] { steady }, walk, flesh);
 		GameObject ghoul = Character("Ghoul", false, cells[2, 1], 3, 2, new[] { claw }, new[] { snarl }, walk, flesh);
 		ghoul.GetComponent<charactercombatsheet>().FoeType = FoeTypes.Monster;
 		GameObject brute = Character("Brute", false, cells[1, 1], 3, 2, new[] { club }, new[] { snarl }, walk, flesh);

@@ -1,5 +1,5 @@
 // Scene `dialogue`: a conversation with the Warden and an intrigue with the Magistrate, their
-// FSMs built of the "3Masters Dialogue" actions. `send U1 startdialogue Warden` (or Magistrate)
+// FSMs built of the dialogue actions. `send U1 startdialogue Warden` (or Magistrate)
 // starts one, as talking to the NPC would; `click Replies/reply N` picks a reply.
 using System.Collections.Generic;
 using HutongGames.PlayMaker;

@@ -90,6 +90,24 @@ public class CombatTests
 	}
 
 	[Fact]
+	public void ARangedShotFliesToTheFoeAndTheHitLandsWithIt()
+	{
+		var s = new Session("combat");
+		s.Do("click \"Over Button\"");
+		s.Do("click \"Over Button\"");
+		Assert.Contains("it's Mira", s.Do("wait 3"));	// the Ghoul has walked to (2, 2)
+		s.Do("click \"Over Button\"");
+		s.Do("click \"Attack 2\"");	// Bolt
+		Assert.Contains("PRIMARY DAMAGE ON: Ghoul", s.Do("click \"(2, 2)\""));
+		s.Do("wait 0.6");
+		Assert.DoesNotContain("error", Show(s, "Bolt Shot(Clone)"));	// in flight
+		Assert.Contains("value=1", s.Do("show \"Ghoul/HUD/HP Bar\""));
+		s.Do("wait 0.6");
+		Assert.Contains("value=0.8", s.Do("show \"Ghoul/HUD/HP Bar\""));
+		Assert.Contains("no object named Bolt Shot(Clone)", Show(s, "Bolt Shot(Clone)"));
+	}
+
+	[Fact]
 	public void HudShowsPortraitsHitPointsBanesAndDetailsOnHover()
 	{
 		var s = new Session("combat");
