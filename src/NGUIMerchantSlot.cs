@@ -121,6 +121,21 @@ public class NGUIMerchantSlot : MonoBehaviour
 						}
 					}
 				}	
+				else
+				{
+					for(int i = 0; i < merchant.miscellaneous.Count; i++)
+					{
+						if(merchant.miscellaneous[i] == item)
+						{
+							merchant.miscellaneous[i] = new NGUIItem();
+							merchant.miscellaneous[i].itemName = string.Empty;
+							sprite.spriteName =  inventory.emptySlotName;
+							item = new NGUIItem();
+							item.itemName = string.Empty;
+							break;
+						}
+					}
+				}
 				
 				
 			}
@@ -164,8 +179,8 @@ public class NGUIMerchantSlot : MonoBehaviour
 				dragging = false;
 				inventory.draggedItem = new NGUIItem();
 				
-				Destroy(dragItem);
-				Destroy(dragLabel);
+				Destroy(dragItem.gameObject);
+				if(dragLabel) Destroy(dragLabel.gameObject);
 			}
 		}
 		yield return new WaitForEndOfFrame();
@@ -334,7 +349,7 @@ public class NGUIMerchantSlot : MonoBehaviour
 
 			Vector3 pos = Input.mousePosition;
 			Transform myTrans = tooltipBackground.transform.parent;
-			Vector3 size = tooltipBackground.transform.localScale;
+			Vector3 size = new Vector3(tooltipBackground.width, tooltipBackground.height, 1);
 			
 			pos.x = Mathf.Clamp01(pos.x / Screen.width);
 			pos.y = Mathf.Clamp01(pos.y / Screen.height);
@@ -352,7 +367,7 @@ public class NGUIMerchantSlot : MonoBehaviour
 			pos = myTrans.localPosition;
 			pos.x = Mathf.Round(pos.x);
 			pos.y = Mathf.Round(pos.y);
-			pos.x = tooltipBackground.transform.parent.localPosition.x -tooltipBackground.transform.localScale.x/2f;
+			pos.x = tooltipBackground.transform.parent.localPosition.x -tooltipBackground.width/2f;
 			pos.z = -5;
 			myTrans.localPosition = pos;
 		}

@@ -27,6 +27,10 @@ public class MerchantTests
 		s.Do("click Ok");
 		Assert.Contains("Ok [hidden]", s.Do("show SplitWindow"));
 		Assert.Contains("I3 sprite=potion\n    Count label=\"3\"", s.Do("show Inventory"));
+		// A right click buys the potion itself: it joins the stack and the merchant's slot empties.
+		s.Do("rightclick M1");
+		Assert.Contains("I3 sprite=potion\n    Count label=\"4\"", s.Do("show Inventory"));
+		Assert.Contains("M1 sprite=emptyslot", s.Do("show Merchant"));
 
 		// Dropping the boots on a merchant slot sells them: the merchant's armour page shows them.
 		s.Do("drag I1");
