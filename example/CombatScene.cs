@@ -185,14 +185,15 @@ public static class CombatScene
 		CombatFsm(fsm.Fsm);
 
 		// Barks: lines by number from Localization.txt; slot 0 is Aldric's, said once more (ibarkonce 1),
-		// slot 1 has no speaker (whoever enters says it), slots 2 and 3 are the foes'.
+		// slot 1 has no speaker (whoever enters says it), slots 2 and 3 are the foes'; the Ghoul Trigger
+		// has slot 1 after theirs.
 		GameObject barks = Make("Barks");
 		barkmaster barker = barks.AddComponent<barkmaster>();
 		barker.ibarkindex = new[] { 101, 102, 103, 104 };
 		barker.tbarkchars = new[] { aldric.transform, null, ghoul.transform, brute.transform };
 		barker.ibarkonce = new[] { 1, 0, 0, 0 };
 		BarkTrigger("Door Trigger", barks.transform, true, 0, 1);
-		BarkTrigger("Ghoul Trigger", barks.transform, false, 2, 3);
+		BarkTrigger("Ghoul Trigger", barks.transform, false, 2, 3, 1);
 
 		return new[] { c1, u1, combatgui, grid, fog, callbacks, battle, aldric, mira, ghoul, brute, sentry, barks };
 	}

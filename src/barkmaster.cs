@@ -40,8 +40,8 @@ public class barkmaster : MonoBehaviour {
                 break;
             }
             
-            // Slot with no character: the entering character speaks it.
-            if(!tbarkchars[ibarks[ib]] && ibarkonce[ibarks[ib]] < 2)
+            // Slot with no character: the entering character speaks it, if it has a HUD.
+            if(!tbarkchars[ibarks[ib]] && ibarkonce[ibarks[ib]] < 2 && tcharacter.GetComponent<dialoguehud>())
             {
                 if (ibarkonce[ibarks[ib]] > 0)
                 {
@@ -67,8 +67,8 @@ public class barkmaster : MonoBehaviour {
                     ibarkonce[ibarks[ib]] = ibarkonce[ibarks[ib]] + 1;
                 }
                 print("NPC BARKING NOWWWWW");
-                tcharacter = tbarkchars[ibarks[ib]];
-                dialoguehud hudscript = tcharacter.GetComponent<dialoguehud>();
+                Transform tspeaker = tbarkchars[ibarks[ib]];
+                dialoguehud hudscript = tspeaker.GetComponent<dialoguehud>();
                 objecttooltip hudlocscript;
                 hudlocscript = hudscript.omyhud.GetComponent<objecttooltip>();
                 string schitchat = Localization.Get(ibarkindex[ibarks[ib]].ToString());

@@ -25,10 +25,13 @@ public class objecttooltip : MonoBehaviour {
 	
 	public void showbaloon(string sstring){
 		// A null text shows the default description and marks it as a mouse-over tooltip, so only
-		// a clear with bismouseleaving true hides it.
+		// a clear with bismouseleaving true hides it. Any other text drops that mark.
 		if(sstring == null){
 			sstring = sdefaltdescription;
 			bmousoveredtooltip = true;
+		}
+		else{
+			bmousoveredtooltip = false;
 		}
 		description.text = sstring;
 		ocontainer.SetActive(true);

@@ -193,9 +193,10 @@ public class CombatTests
 		s.Do("wait 30");
 		s.Do("enter Aldric \"Door Trigger\"");	// his line spent, he says the one with no speaker
 		Assert.Contains("\"Did you hear that?\"", s.Do("show Aldric/HUD/Container"));
-		s.Do("enter Mira \"Ghoul Trigger\"");	// both foes say theirs
+		s.Do("enter Mira \"Ghoul Trigger\"");	// both foes say theirs, then she the one with no speaker
 		Assert.Contains("\"Fresh meat...\"", s.Do("show Ghoul/HUD/Container"));
 		Assert.Contains("\"Crush them!\"", s.Do("show Brute/HUD/Container"));
+		Assert.Contains("\"Did you hear that?\"", s.Do("show Mira/HUD/Container"));
 	}
 
 	[Fact]
