@@ -159,9 +159,10 @@ public static class DialogueScene
 	static void Intrigue(Fsm fsm)
 	{
 		// Slots: 0 the Magistrate (the hub), 1 the Envoy, 2 the Spy, then the party.
-		fsm.AddState("setup", new IntrigueSetup(), new unlockintriguenode { iintriguenode = 1 }).AddTransition("FINISHED", "magistrate_hub");
+		fsm.AddState("setup", new IntrigueSetup(), new unlockintriguenode { iintriguenode = 1 }, new StartIntrigueTutorial())
+			.AddTransition("FINISHED", "magistrate_hub");
 		Node(fsm, "magistrate_hub", "r_press", Checks());
-		Reply(fsm, "r_press", "r_lore", "magistrate_pressed", new StartIntrigueTutorial(), Knack("critical", "bold", 1),
+		Reply(fsm, "r_press", "r_lore", "magistrate_pressed", Knack("critical", "bold", 1),
 			new PCtagalttext { stags = "bold", sdialogueindex = "pc_press_bold", bdialogueimpact = true }, Line("pc_press"));
 		Reply(fsm, "r_lore", "r_nolore", "magistrate_pressed", Knack("critical", "lore", 0, true, false, true), Line("pc_lore"));
 		Reply(fsm, "r_nolore", "r_soothe", "magistrate_pressed", Knack("critical", "lore", 0, true, true, true), Line("pc_nolore", false));

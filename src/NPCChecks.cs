@@ -12,9 +12,9 @@ public class NPCChecks : FsmStateAction {
 	private convodeets convoscript;
 	
 	/// <summary>
-	/// Lives on the action instance, so the result carries over between entries of this state.
+	/// Set back to true on each entry, so every entry of this state tests afresh.
 	/// </summary>
-	private bool btest = true; //the bool acts as test lodgig: If it gets set to false once, it can't get set to true.
+	private bool btest = true; //the bool acts as test lodgig: If it gets set to false once, it can't get set to true till the next entry.
 	
 		//the check info
 	[Tooltip("This tests wether this npc node will fire- if all of these tests are not passed, the node ends, and the next node is tested. NOTE: only use one string, if you're testing an int, below!ANOTEHR NOTE: remember to preface all check strings on an npc state with 'check_npc' ")]
@@ -45,11 +45,11 @@ public class NPCChecks : FsmStateAction {
 		//I call the new npc quote, if it fails it will be blank.
 		diagscript.newnpcquote();
 		
+		btest = true;
 		//I test only if previous testsing hasn't failed
 		if (btest)
 		{
-			// Once btest is false, dialoguecheck is not called again and later entries go straight
-			// to the fail event. An empty target field passes null.
+			// An empty target field passes null.
 			btest = diagscript.dialoguecheck(teststrings.Value, testbool.Value, testint.Value, otesttarget.Value); //this tests the dialogue
 		}
 		

@@ -11,5 +11,7 @@ public class StartIntrigueTutorial : FsmStateAction {
 	public override void OnEnter()
 	{
 		intriguetutemaster.bisintute = true;
+
+		Finish ();
 	}
 }

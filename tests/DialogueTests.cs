@@ -24,6 +24,11 @@ public class DialogueTests
 		Assert.Contains("reply 2 [hidden] label=\"I know what you hide.\"", seen);
 		Assert.Contains("reply 7 label=\"[808080]Dara would know what to say.[-]\"", seen);
 		Assert.Contains("PC Line label=\"\"", seen);
+		// The Warden grows angry; talked to again, his first node tests afresh and passes.
+		variabledeets warden = Session.Find("Warden").GetComponent<variabledeets>();
+		warden.svariablenamess[1] = "check_npc_angry"; warden.bvariablebools[1] = true; warden.ivariablecount = 2;
+		session.Do("send U1 startdialogue Warden");
+		Assert.Contains("label=\"Get out of my sight!\"", session.Do("show NPC Line"));
 	}
 
 	[Fact]
