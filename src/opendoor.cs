@@ -3,7 +3,7 @@ using UnityEngine;
 public class opendoor : MonoBehaviour {
 	
 	public Transform thisdoor;
-	private gridcellscript[] extragrids = new gridcellscript[]{};
+	public gridcellscript[] extragrids = new gridcellscript[]{};
 	private gridcellscript thisgrid;
 	private Animator anim;
 	

@@ -6,9 +6,9 @@ public class randommusic : MonoBehaviour {
 	
 	void Start(){
 		AudioSource audio = gameObject.GetComponent<AudioSource>();
-		// Integer Random.Range excludes its upper bound, so this picks an index from 1 to 9.
+		// Integer Random.Range excludes its upper bound, so this picks an index from 0 to 9.
 		// asongs needs at least 10 entries.
-		audio.clip = asongs[Random.Range(1, 10)];
+		audio.clip = asongs[Random.Range(0, 10)];
 		audio.Play();
 	}
 }

@@ -36,7 +36,7 @@ public class UiTests
 		Assert.Contains("booyah! constants work!!!", ui.Log);
 		Assert.Contains("layer: 5", ui.Log);
 		Assert.Contains("NEW POSITION: (2.0, 0.0, 0.0)", ui.Log);
-		Assert.Matches("Playing Song [1-9]", ui.Log);
+		Assert.Matches("Playing Song [0-9]", ui.Log);
 		Assert.Equal("Pit of Spikes", Session.Find("Hazard Pit").GetComponent<hazardbane>().sbanename);
 		Assert.Contains("width=776", ui.Do("show Talk Panel"));
 		string grid = ui.Do("show Test Grid");
