@@ -65,9 +65,9 @@ public static class CombatScene
 		walk.clauselist = new combatclause[] { exposing };
 
 		combatclauseaddbane dazing = Clause<combatclauseaddbane>(assets, "Dazing");
-		combatclausemodaccuracy dazedclause = Clause<combatclausemodaccuracy>(assets, "Dazed Defence");
+		combatclausemodaccuracy dazedclause = Clause<combatclausemodaccuracy>(assets, "Dazed Accuracy");
 		dazedclause.iaccuracymod = -2;
-		dazing.banetoinflict = Bane(assets, "Dazed", "Defence -2 while dazed.", 1, dazedclause);
+		dazing.banetoinflict = Bane(assets, "Dazed", "Accuracy -2 while dazed.", 1, dazedclause);
 		dazing.BaneTargets = new[] { TargetTypes.Primarytarget };
 		attackforcedmovement push = Clause<attackforcedmovement>(assets, "Push");
 		push.bpushfromattacker = true;

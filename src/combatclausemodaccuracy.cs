@@ -11,7 +11,7 @@ public combatclausemodaccuracy()
 }
 
 /// <summary>
-/// Applied to defence, not accuracy; RemoveBane subtracts exactly what AddBane added.
+/// RemoveBane subtracts exactly what AddBane added.
 /// </summary>
 public override void fireclause(charactercombatsheet target,charactercombatsheet attacker,Combatphase currentphase,ClauseTypes type)
 {
@@ -19,7 +19,7 @@ public override void fireclause(charactercombatsheet target,charactercombatsheet
 if(type == ClauseTypes.AddBane)
 {
 #line 9
-target.moddefence(iaccuracymod);
+target.modaccuracy(iaccuracymod);
 }
 
 #line 12
@@ -27,7 +27,7 @@ if(type == ClauseTypes.RemoveBane)
 {
 #line 14
 // Negating the same amount undoes an earlier AddBane, e.g. +2 then -2.
-target.moddefence(-(iaccuracymod));
+target.modaccuracy(-(iaccuracymod));
 }
 
 #line 17

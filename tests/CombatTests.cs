@@ -123,9 +123,10 @@ public class CombatTests
 		s.Do("click Ghoul");
 		Assert.Contains("texture=ghoul", Show(s, "NPC Portrait"));
 		Assert.Contains("Hit Points: 65", Show(s, "NPC Box 1"));
+		Assert.Contains("Defence: 7 Accuracy: 6", Show(s, "NPC Box 2"));	// dazed: accuracy 8 - 2
 		Assert.Contains("texture=dazed", Show(s, "NPC Bane 0"));
 		s.Do("hover \"NPC Bane 0\"");
-		Assert.Contains("\"Defence -2 while dazed.\"", Show(s, "NPC Box 2"));
+		Assert.Contains("\"Accuracy -2 while dazed.\"", Show(s, "NPC Box 2"));
 		s.Do("send Ghoul/Model OnBecameInvisible");	// out of the camera's view
 		Assert.Contains("HUD [hidden]", s.Do("show Ghoul"));
 	}
