@@ -69,6 +69,7 @@ public static class CombatScene
 		dazedclause.iaccuracymod = -2;
 		dazing.banetoinflict = Bane(assets, "Dazed", "Accuracy -2 while dazed.", 1, dazedclause);
 		dazing.BaneTargets = new[] { TargetTypes.Primarytarget };
+		dazing.banetoinflict.negatebanes[0] = dazing.banetoinflict;	// dazes don't stack
 		attackforcedmovement push = Clause<attackforcedmovement>(assets, "Push");
 		push.bpushfromattacker = true;
 		push.fmovetype = ForcedMoveTypes.Push;

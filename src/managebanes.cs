@@ -15,7 +15,7 @@ public class managebanes : MonoBehaviour {
 		bool banecountered=false;
 		bool banerenewed=false;
 		bool banereplaced=false;
-		// A countered bane is still added below; the flag only stops the upgrade and replace
+		// A countered bane is not added below; the flag also stops the upgrade and replace
 		// searches for later slots.
 		for(int i=0;i<5;i++)
 		{
@@ -51,13 +51,12 @@ public class managebanes : MonoBehaviour {
 			}
 		}
 		
-		addbane(targetsheet, newbane);
+		if(!banecountered) addbane(targetsheet, newbane);
 		
 	}
 	
 	/// <summary>
-	/// The bane in slot 4 is overwritten by the shift, and the count is raised even when the list
-	/// was already full.
+	/// The bane in slot 4 is overwritten by the shift; the count stops at five.
 	/// </summary>
 	public virtual void addbane(characterbasesheet targetsheet, banedata banetoadd ){
 		//first drag banes down
@@ -68,7 +67,7 @@ public class managebanes : MonoBehaviour {
 		}
 		targetsheet.banelist[0] = banetoadd;
 		targetsheet.ibanedurations[0] = banetoadd.iduration;
-		targetsheet.ibanecount++;
+		if(targetsheet.ibanecount<5) targetsheet.ibanecount++;
 	}
 
 	public virtual void removebane(characterbasesheet targetssheet, int iindextoremove, banedata baneremoved){
@@ -78,18 +77,17 @@ public class managebanes : MonoBehaviour {
 		{//if no index is given search for the index
 			iindextoremove=findbane(targetssheet,baneremoved);
 		}
+		if(iindextoremove<5) targetssheet.ibanecount--;
 		for (;iindextoremove<4 && iindextoremove<targetssheet.ibanecount;iindextoremove++)
 		{//pull banelist back up
 			targetssheet.banelist[iindextoremove]=targetssheet.banelist[iindextoremove+1];
 			targetssheet.ibanedurations[iindextoremove]=targetssheet.ibanedurations[iindextoremove+1];
 		}
-		// Clears the slots from the stop point to the end, lowering the count once for each
-		// cleared slot, not once per call.
+		// Clears the slots from the stop point to the end.
 		for (;iindextoremove<5;iindextoremove++)
 		{
 			targetssheet.banelist[iindextoremove]=null;
 			targetssheet.ibanedurations[iindextoremove]=-1;
-			targetssheet.ibanecount--;
 		}
 	}
 	

@@ -132,6 +132,25 @@ public class CombatTests
 	}
 
 	[Fact]
+	public void ASpentBaneLeavesTheOthersAndADazeDoesNotStack()
+	{
+		var s = new Session("combat");
+		s.Do("click \"(2, 2)\"");	// exposed in the Ghoul's reach, spent at turn over
+		s.Do("wait 1");
+		s.Do("click \"Over Button\"");
+		s.Do("wait 7");	// the Ghoul dazes Aldric
+		s.Do("click \"Over Button\"");
+		s.Do("click \"Over Button\"");
+		s.Do("wait 7");
+		s.Do("click \"(3, 1)\"");	// exposed again, over the daze
+		s.Do("wait 1");
+		s.Do("click \"Over Button\"");
+		Assert.Contains("texture=dazed", s.Do("show \"Aldric/HUD/Bane 0\""));
+		s.Do("wait 3");	// clawed while dazed
+		Assert.Contains("Bane 1 texture=blank", s.Do("show Aldric/HUD"));
+	}
+
+	[Fact]
 	public void PartyButtonsSelectShowTooltipsAndTheGuiWindowsWork()
 	{
 		var s = new Session("combat");
