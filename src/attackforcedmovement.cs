@@ -37,10 +37,11 @@ public class attackforcedmovement : combatclause
                 bOK2 = true;
             }
         }
-        // Each pass overwrites bOK3, so only the last entry in FMTargets decides the result.
+        // Every entry in FMTargets must pass; the loop stops at the first failure.
         for (int i = 0; i < FMTargets.Length; ++i)
         {
             bOK3 = checksyntax(target, attacker, primarytarget, FMTargets[i], type);
+            if (!bOK3) break;
         }
 
 
@@ -110,16 +111,15 @@ public class attackforcedmovement : combatclause
         {
             bOK2 = false;
         }
-        if (banetargettype == TargetTypes.AlliesOnly)
+        // A null target has no side; it already failed above.
+        if (banetargettype == TargetTypes.AlliesOnly && target != null)
         {
-            // Reads target.bispc, so a null target with AlliesOnly or FoesOnly reaches this line
-            // unguarded.
             if (attacker.bispc != target.bispc)
             {
                 bOK3 = false;
             }
         }
-        if (banetargettype == TargetTypes.FoesOnly)
+        if (banetargettype == TargetTypes.FoesOnly && target != null)
         {
             if (attacker.bispc == target.bispc)
             {

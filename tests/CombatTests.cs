@@ -151,6 +151,23 @@ public class CombatTests
 	}
 
 	[Fact]
+	public void ASweepPushesOnlyThePrimaryFoe()
+	{
+		var s = new Session("combat");
+		s.Do("click \"(1, 2)\"");
+		s.Do("wait 1");
+		// Cleave, sweeping the Ghoul and the Brute beside it, given Smite's push for its primary foe
+		attackforcedmovement push = Session.Find("Push").GetComponent<attackforcedmovement>();
+		push.FMTargets = new[] { TargetTypes.Primarytarget, TargetTypes.FoesOnly };
+		Session.Find("Cleave").GetComponent<combatattack>().AttackFMByStyle = new[] { push };
+		s.Do("click \"Attack 2\"");
+		string hit = s.Do("click \"(2, 1)\"") + s.Do("wait 2");
+		Assert.Contains("PRIMARY DAMAGE ON: Brute", hit);
+		Assert.Contains("DESTINATION: (3, 0)", hit);	// the Ghoul
+		Assert.DoesNotContain("DESTINATION: (1, 0)", hit);
+	}
+
+	[Fact]
 	public void PartyButtonsSelectShowTooltipsAndTheGuiWindowsWork()
 	{
 		var s = new Session("combat");
