@@ -9,8 +9,8 @@ public class aoemeleesweep : combataoe
 	
 	public override PointyHexPoint[] aoe (combatgridmain thisgrid, int irange, PointyHexPoint attacker, PointyHexPoint target, bool baseaoerangetype, bool bboosted)
 	{
-		// The result always has exactly 3 entries: the target and the two attacker neighbours
-		// beside it, none of them checked on the grid.
+		// The result is the target and the two attacker neighbours beside it, none of them
+		// checked on the grid.
 		PointyHexPoint[] aoeresult = new PointyHexPoint[3];
 		
 		// When the range type differs from branged, the target is replaced by the fakemelee result
@@ -22,7 +22,7 @@ public class aoemeleesweep : combataoe
 		
 		aoeresult [0] = target;
 	
-		// If the target is not adjacent, no branch runs and slots 1 and 2 are left unset.
+		// If the target is not adjacent, no branch runs and the target stands alone.
 		if (target == attacker + PointyHexPoint.NorthEast)
 		{
 			aoeresult [1] = target + PointyHexPoint.West;
@@ -58,6 +58,7 @@ public class aoemeleesweep : combataoe
 			aoeresult [1] = target + PointyHexPoint.East;
 			aoeresult [2] = target + PointyHexPoint.SouthWest;
 		}
+		if (target.DistanceFrom(attacker) != 1) System.Array.Resize(ref aoeresult, 1);
 	
 		return aoeresult;	
 	}
