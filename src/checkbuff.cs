@@ -23,9 +23,8 @@ public class allfoescopbane : sufferbanecheck
 {
     public override bool sufferbane(charactercombatsheet targettocheck, charactercombatsheet primarytarget, charactercombatsheet attacker)
     {
-        // This compares the primary target, not targettocheck, so every unit checked gets the same
-        // answer.
-        if (primarytarget.bispc != attacker.bispc) {
+        // Matches on bispc alone: every unit on the other side from the attacker.
+        if (targettocheck.bispc != attacker.bispc) {
             return true;
         }
         else {
