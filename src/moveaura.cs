@@ -45,6 +45,8 @@ public class moveaura : StateMachineBehaviour {
 			
 			if(tburst != null){
 				tburstspawned = Instantiate(tburst, tburstloc.position, tburstloc.rotation) as Transform;
+				// One burst an entry: none again next frame, nor on exit.
+				tburst = null;
 			}
 		}
 	}
