@@ -123,11 +123,48 @@ public class CombatTests
 		s.Do("click Ghoul");
 		Assert.Contains("texture=ghoul", Show(s, "NPC Portrait"));
 		Assert.Contains("Hit Points: 65", Show(s, "NPC Box 1"));
+		Assert.Contains("Defence: 7 Accuracy: 6", Show(s, "NPC Box 2"));	// dazed: accuracy 8 - 2
 		Assert.Contains("texture=dazed", Show(s, "NPC Bane 0"));
 		s.Do("hover \"NPC Bane 0\"");
-		Assert.Contains("\"Defence -2 while dazed.\"", Show(s, "NPC Box 2"));
+		Assert.Contains("\"Accuracy -2 while dazed.\"", Show(s, "NPC Box 2"));
 		s.Do("send Ghoul/Model OnBecameInvisible");	// out of the camera's view
 		Assert.Contains("HUD [hidden]", s.Do("show Ghoul"));
+	}
+
+	[Fact]
+	public void ASpentBaneLeavesTheOthersAndADazeDoesNotStack()
+	{
+		var s = new Session("combat");
+		s.Do("click \"(2, 2)\"");	// exposed in the Ghoul's reach, spent at turn over
+		s.Do("wait 1");
+		s.Do("click \"Over Button\"");
+		s.Do("wait 7");	// the Ghoul dazes Aldric
+		s.Do("click \"Over Button\"");
+		s.Do("click \"Over Button\"");
+		s.Do("wait 7");
+		s.Do("click \"(3, 1)\"");	// exposed again, over the daze
+		s.Do("wait 1");
+		s.Do("click \"Over Button\"");
+		Assert.Contains("texture=dazed", s.Do("show \"Aldric/HUD/Bane 0\""));
+		s.Do("wait 3");	// clawed while dazed
+		Assert.Contains("Bane 1 texture=blank", s.Do("show Aldric/HUD"));
+	}
+
+	[Fact]
+	public void ASweepPushesOnlyThePrimaryFoe()
+	{
+		var s = new Session("combat");
+		s.Do("click \"(1, 2)\"");
+		s.Do("wait 1");
+		// Cleave, sweeping the Ghoul and the Brute beside it, given Smite's push for its primary foe
+		attackforcedmovement push = Session.Find("Push").GetComponent<attackforcedmovement>();
+		push.FMTargets = new[] { TargetTypes.Primarytarget, TargetTypes.FoesOnly };
+		Session.Find("Cleave").GetComponent<combatattack>().AttackFMByStyle = new[] { push };
+		s.Do("click \"Attack 2\"");
+		string hit = s.Do("click \"(2, 1)\"") + s.Do("wait 2");
+		Assert.Contains("PRIMARY DAMAGE ON: Brute", hit);
+		Assert.Contains("DESTINATION: (3, 0)", hit);	// the Ghoul
+		Assert.DoesNotContain("DESTINATION: (1, 0)", hit);
 	}
 
 	[Fact]
