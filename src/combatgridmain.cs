@@ -1809,16 +1809,15 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
                     }
                     int icounter = 1;
                     bool bfoundit = false;
-                    // imovedistance2 is reused. From here on it holds the real second-move range
-                    // from the intermediate cell, not the widened spread radius, so later spreads
-                    // in this call are not affected, since the spread was already taken.
-                    imovedistance2 = combatscript.setmove(currentmove2, secondmovecell);
+                    // The real second-move range from the intermediate cell, kept apart from the
+                    // widened radius that every second-leg search above uses.
+                    int isecondmoverange = combatscript.setmove(currentmove2, secondmovecell);
                     int idivvy = 0;
                     // idivvy caps the search at the move range or the path length. The loop checks
                     // indices idivvy − 1 down to 0, so the furthest valid stop is taken first.
-                    if (pathfromcell != null && imovedistance2 < pathfromcellarray.Length)
+                    if (pathfromcell != null && isecondmoverange < pathfromcellarray.Length)
                     {
-                        idivvy = imovedistance2;
+                        idivvy = isecondmoverange;
                     }
                     else if (pathfromcell != null)
                     {
@@ -1935,11 +1934,11 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
                     }
                     int icounter = 1;
                     bool bfoundit = false;
-                    imovedistance2 = combatscript.setmove(currentmove2, secondmovecell);
+                    int isecondmoverange = combatscript.setmove(currentmove2, secondmovecell);
                     int idivvy = 0;
-                    if (pathfromcell != null && imovedistance2 < pathfromcellarray.Length)
+                    if (pathfromcell != null && isecondmoverange < pathfromcellarray.Length)
                     {
-                        idivvy = imovedistance2;
+                        idivvy = isecondmoverange;
                     }
                     else if (pathfromcell != null)
                     {
@@ -2075,7 +2074,7 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
     public int foesadjacent(gridcellscript celltocheck)
     {
         Gamelogic.Grids.PointyHexPoint thesurroundingbox = new Gamelogic.Grids.PointyHexPoint(celltocheck.icoord1, celltocheck.icoord2);
-        IEnumerable<Gamelogic.Grids.PointyHexPoint> neighbors = thesurroundingbox.GetNeighbors();
+        IEnumerable<Gamelogic.Grids.PointyHexPoint> neighbors = Grid.GetAllNeighbors(thesurroundingbox);
         Gamelogic.Grids.PointyHexPoint[] neighborsarray = neighbors.ToArray();
         int i = 0;
         int itotal = 0;

@@ -323,9 +323,9 @@ public class managecombatAI:MonoBehaviour
 						// frames.
 						yield return null;
 						charactercombatsheet npcsheet=combatscript.currentcombatant.GetComponent<charactercombatsheet>();
-						// Foes that are neither melee nor ranged start no check, yet the pending
-						// count still rises and the wait below would not finish.
-						if(npcsheet.FoeType== FoeTypes.Melee)
+						// Every foe but a ranged one approaches as melee, so each pending count
+						// starts a check and the wait below finishes.
+						if(npcsheet.FoeType!= FoeTypes.Ranged)
 						{
 							StartCoroutine(gridscript.AIcheckmeleeapproach(thisattackersmoves.homegrid, thistargetsloc.homegrid,move1, move2));
 						}

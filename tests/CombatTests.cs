@@ -182,6 +182,33 @@ public class CombatTests
 	}
 
 	[Fact]
+	public void FoesWithNobodyInReachApproachThroughTheDoor()
+	{
+		var s = new Session("combat");
+		s.Do("click \"(3, 3)\"");
+		s.Do("wait 1");
+		s.Do("click \"(6, 3)\"");	// Aldric through the door to (5, 3); Mira passes till she falls
+		s.Do("wait 2");
+		s.Do("click \"Over Button\"");
+		s.Do("wait 7");
+		s.Do("click \"Over Button\"");
+		s.Do("click \"Over Button\"");
+		s.Do("wait 7");
+		s.Do("click \"(7, 0)\"");
+		s.Do("wait 3");
+		s.Do("click \"Over Button\"");
+		s.Do("wait 7");
+		Assert.Contains("Brute (charactercombatsheet) BEST MOVE: Walk (combatmove) BEST DESTINATION: (2, 4) (gridcellscript) BEST SECOND MOVE: Walk (combatmove) BEST SECOND DESTINATION: (4, 3)", s.Log);
+		for (int i = 0; i < 3; i++)
+		{
+			s.Do("click \"Over Button\"");
+			s.Do("click \"Over Button\"");
+			s.Do("wait 7");
+		}
+		Assert.Contains("Ghoul (charactercombatsheet) BEST MOVE: Walk (combatmove) BEST DESTINATION: (3, 3) (gridcellscript) BEST SECOND MOVE: Walk (combatmove) BEST SECOND DESTINATION: (5, 2)", s.Log);
+	}
+
+	[Fact]
 	public void BarksShowTheSpeakersLocalizedLineThenClear()
 	{
 		var s = new Session("combat");
