@@ -65,11 +65,12 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
                                 thiscell.gridtype = Gridtypes.Threatenedbutlast;
                             }
                             movemouseover(bisover, icoord1, icoord2);
-                            // The cell is only restored on exit (bisover false). A hovered cell
-                            // keeps Threatenedbutlast until the mouse leaves it.
+                            // The cell is only restored on exit (bisover false), type and colour. A
+                            // hovered cell keeps Threatenedbutlast until the mouse leaves it.
                             if (thiscell.gridtype == Gridtypes.Threatenedbutlast && !bisover)
                             {
                                 thiscell.gridtype = Gridtypes.Threatened;
+                                Grid[new Gamelogic.Grids.PointyHexPoint(icoord1, icoord2)].Color = combatscript.gridcolor(Gridtypes.Threatened);
                             }
                         }
                     }
@@ -662,7 +663,8 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
 
     /// <summary>
     /// Actor and Threatened merge into ActorThreatened in either order, so a threatened actor keeps
-    /// both meanings. Threatened or Threatenedbutlast never replaces AllyOccupied or FoeOccupied.
+    /// both meanings. Threatened or Threatenedbutlast never replaces AllyOccupied, FoeOccupied or
+    /// ActorThreatened.
     /// Every other listed type is overwritten, and the cell colour always follows its new type.
     /// </summary>
     public void gridstate(Gridtypes newtype, Gamelogic.Grids.PointyHexPoint point)
@@ -679,7 +681,7 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
                     Grid[point].Color = combatscript.gridcolor(Gridtypes.ActorThreatened);
                 }
                 else if ((newtype != Gridtypes.Threatened && newtype != Gridtypes.Threatenedbutlast)
-                         || (thiscell.gridtype != Gridtypes.AllyOccupied && thiscell.gridtype != Gridtypes.FoeOccupied))
+                         || (thiscell.gridtype != Gridtypes.AllyOccupied && thiscell.gridtype != Gridtypes.FoeOccupied && thiscell.gridtype != Gridtypes.ActorThreatened))
                 {
                     thiscell.gridtype = newtype;
                     Grid[point].Color = combatscript.gridcolor(newtype);

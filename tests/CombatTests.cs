@@ -55,6 +55,20 @@ public class CombatTests
 	}
 
 	[Fact]
+	public void AThreatenedCellKeepsItsColourAfterAHoverAndAnActorBesideTwoThreatsStaysMarked()
+	{
+		var s = new Session("combat");
+		Session.Find("C1 Combat Master").GetComponent<combatmaster>().gridcolors[5] = UnityEngine.Color.cyan;	// Threatenedbutlast's own colour
+		s.Do("hover \"(2, 2)\"");
+		s.Do("unhover \"(2, 2)\"");
+		Assert.Contains("colour=red", Show(s, "(2, 2)"));
+		Session.Find("Brute").GetComponent<charactercombatsheet>().bisthreatening = true;	// a second threatening foe
+		s.Do("click \"(1, 2)\"");	// beside the Ghoul and the Brute
+		s.Do("wait 1");
+		Assert.Contains("colour=yellow", Show(s, "(1, 2)"));	// ActorThreatened
+	}
+
+	[Fact]
 	public void PcAttackPreviewsThenAppliesDamageBanePushAndZone()
 	{
 		var s = new Session("combat");
