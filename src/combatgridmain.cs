@@ -1576,10 +1576,10 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
                                                                    , nopenopenope, (p, q) => 1, currentattack.irange);
         Gamelogic.Grids.PointyHexPoint[] notworryingcellsarray = targetableinaoe.ToArray();
         yield return null;
-        // Fixed capacity of 150 candidates. staynear always holds the target cell, paired with
-        // each attack cell found.
-        gridcellscript[] staynear = new gridcellscript[150];
-        gridcellscript[] attackfrom = new gridcellscript[150];
+        // One entry at most for each walkable cell. staynear always holds the target cell, paired
+        // with each attack cell found.
+        gridcellscript[] staynear = new gridcellscript[walkablecellsarray.Length];
+        gridcellscript[] attackfrom = new gridcellscript[walkablecellsarray.Length];
         int iwalkablecellsarraycheck = 0;
         int inotworryingcellsarraycheck = 0;
         int iindexmoveupdate = 0;
@@ -1769,11 +1769,11 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
                                                                    CheckAISpreadMoveAccessibility, checkforunstackablehexes, (p, q) => 1, imovedistance2);
         Gamelogic.Grids.PointyHexPoint[] walkableneighborcellsarray = walkableneighborcells.ToArray();
         yield return null;
-        // Fixed capacity of 1000 candidates. idistances is passed on unresized, so only its first
-        // iwalkableneighborcellsarraycheck entries are meaningful.
-        gridcellscript[] staynear = new gridcellscript[1000];
-        gridcellscript[] attackfrom = new gridcellscript[1000];
-        int[] idistances = new int[1000];
+        // One entry at most for each walkable cell. idistances is passed on unresized, so only its
+        // first iwalkableneighborcellsarraycheck entries are meaningful.
+        gridcellscript[] staynear = new gridcellscript[walkablecellsarray.Length];
+        gridcellscript[] attackfrom = new gridcellscript[walkablecellsarray.Length];
+        int[] idistances = new int[walkablecellsarray.Length];
         int iwalkablecellsarraycheck = 0;
         int iwalkablecellsarraycheckagainest = 0;
         int iwalkableneighborcellsarraycheck = 0;
@@ -1896,10 +1896,10 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
         <Gamelogic.Grids.TileCell, Gamelogic.Grids.PointyHexPoint>(Grid, cell2, CheckAISpreadMoveAccessibility, checkforunstackablehexes, (p, q) => 1, imovedistance2);
         Gamelogic.Grids.PointyHexPoint[] walkableneighborcellsarray = walkableneighborcells.ToArray();
         yield return null;
-        // Fixed capacity of 50 candidates for cells, 550 for distances.
-        gridcellscript[] staynear = new gridcellscript[50];
-        gridcellscript[] attackfrom = new gridcellscript[50];
-        int[] idistances = new int[550];
+        // One entry at most for each walkable cell.
+        gridcellscript[] staynear = new gridcellscript[walkablecellsarray.Length];
+        gridcellscript[] attackfrom = new gridcellscript[walkablecellsarray.Length];
+        int[] idistances = new int[walkablecellsarray.Length];
         int iwalkablecellsarraycheck = 0;
         int iwalkablecellsarraycheckagainest = 0;
         int iwalkableneighborcellsarraycheck = 0;

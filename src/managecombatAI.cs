@@ -137,9 +137,9 @@ public class managecombatAI:MonoBehaviour
 		// Yields once before writing, so results land a frame after the grid check calls in.
 		yield return null;
 		int i=0;
-		while(i<newattackercells.Length)
+		while(i<newattackercells.Length && itotalattackscount<allattacks.Length)
 		{//collate results for all possible attackers
-			// No bounds check: more than 1000 results in one search overflows the buffers.
+			// Results past the 1000-entry buffers are dropped; the check is still counted out.
 			allattacks[itotalattackscount]=currentattack;
 			allmoves[itotalattackscount]=currentmove;
 			alltargetcells[itotalattackscount]=newtargetcells[i];
@@ -353,9 +353,9 @@ public class managecombatAI:MonoBehaviour
 
 	public void AIcollatemove(gridcellscript destinationone,gridcellscript destinationtwo ,combatmove currentmove1,combatmove currentmove2, int itargetdistances)
 	{//processes a single NPC approach option
-		// A null first destination is dropped but still counted as reported, keeping the pending
-		// count in step.
-		if(destinationone!=null)
+		// A null first destination, or one past the buffers, is dropped but still counted as
+		// reported, keeping the pending count in step.
+		if(destinationone!=null && itotalattackscount<allmoves.Length)
 		{
 			allmoves[itotalattackscount]=currentmove1;
 			alldestinations[itotalattackscount]=destinationone;
@@ -368,11 +368,12 @@ public class managecombatAI:MonoBehaviour
 	}
 
 	/// <summary>
-	/// One call settles one pending check, however many options it adds.
+	/// One call settles one pending check, however many options it adds; options past the buffers
+	/// are dropped.
 	/// </summary>
 	public void AIcollatemoves(gridcellscript[] destinationone,gridcellscript[] destinationtwo ,combatmove currentmove1,combatmove currentmove2, int[] itargetdistances)
 	{//processes multiple NPC approach options
-		for(int i=0;i<destinationone.Length;i++)
+		for(int i=0;i<destinationone.Length && itotalattackscount<allmoves.Length;i++)
 		{
 
 			allmoves[itotalattackscount]=currentmove1;
