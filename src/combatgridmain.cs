@@ -856,14 +856,13 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
     /// </summary>
     public bool checkaoeloe(Gamelogic.Grids.PointyHexPoint fromhex, Gamelogic.Grids.PointyHexPoint tohex)
     {
-        // Indexes Grid before the Contains check.
-        Transform original = Grid[fromhex].transform;
         bool bislevel = true;
 
         if (Grid.Contains(fromhex) == false || Grid.Contains(tohex) == false)
         {
             return false;
         }
+        Transform original = Grid[fromhex].transform;
 
         // -checks if there is a height difference
         if ((Grid[fromhex].GetComponent<gridcellscript>().fgridheight != Grid[tohex].GetComponent<gridcellscript>().fgridheight))

@@ -22,10 +22,10 @@ public class fowcallbacksmod : MonoBehaviour {
 
 	private void Awake(){
 		Startup();
+		blockers=GameObject.FindGameObjectsWithTag("losblocker");
 		// The fog of war tile grid may not exist yet in Awake, so the blocker grid is built later
 		// by a coroutine.
 		StartCoroutine(waitforfowgrid());
-		blockers=GameObject.FindGameObjectsWithTag("losblocker");
 	}
 	
 	public void Startup(){
