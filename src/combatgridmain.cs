@@ -65,11 +65,12 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
                                 thiscell.gridtype = Gridtypes.Threatenedbutlast;
                             }
                             movemouseover(bisover, icoord1, icoord2);
-                            // The cell is only restored on exit (bisover false). A hovered cell
-                            // keeps Threatenedbutlast until the mouse leaves it.
+                            // The cell is only restored on exit (bisover false), type and colour. A
+                            // hovered cell keeps Threatenedbutlast until the mouse leaves it.
                             if (thiscell.gridtype == Gridtypes.Threatenedbutlast && !bisover)
                             {
                                 thiscell.gridtype = Gridtypes.Threatened;
+                                Grid[new Gamelogic.Grids.PointyHexPoint(icoord1, icoord2)].Color = combatscript.gridcolor(Gridtypes.Threatened);
                             }
                         }
                     }
@@ -662,7 +663,8 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
 
     /// <summary>
     /// Actor and Threatened merge into ActorThreatened in either order, so a threatened actor keeps
-    /// both meanings. Threatened or Threatenedbutlast never replaces AllyOccupied or FoeOccupied.
+    /// both meanings. Threatened or Threatenedbutlast never replaces AllyOccupied, FoeOccupied or
+    /// ActorThreatened.
     /// Every other listed type is overwritten, and the cell colour always follows its new type.
     /// </summary>
     public void gridstate(Gridtypes newtype, Gamelogic.Grids.PointyHexPoint point)
@@ -679,7 +681,7 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
                     Grid[point].Color = combatscript.gridcolor(Gridtypes.ActorThreatened);
                 }
                 else if ((newtype != Gridtypes.Threatened && newtype != Gridtypes.Threatenedbutlast)
-                         || (thiscell.gridtype != Gridtypes.AllyOccupied && thiscell.gridtype != Gridtypes.FoeOccupied))
+                         || (thiscell.gridtype != Gridtypes.AllyOccupied && thiscell.gridtype != Gridtypes.FoeOccupied && thiscell.gridtype != Gridtypes.ActorThreatened))
                 {
                     thiscell.gridtype = newtype;
                     Grid[point].Color = combatscript.gridcolor(newtype);
@@ -854,14 +856,13 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
     /// </summary>
     public bool checkaoeloe(Gamelogic.Grids.PointyHexPoint fromhex, Gamelogic.Grids.PointyHexPoint tohex)
     {
-        // Indexes Grid before the Contains check.
-        Transform original = Grid[fromhex].transform;
         bool bislevel = true;
 
         if (Grid.Contains(fromhex) == false || Grid.Contains(tohex) == false)
         {
             return false;
         }
+        Transform original = Grid[fromhex].transform;
 
         // -checks if there is a height difference
         if ((Grid[fromhex].GetComponent<gridcellscript>().fgridheight != Grid[tohex].GetComponent<gridcellscript>().fgridheight))
@@ -1574,10 +1575,10 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
                                                                    , nopenopenope, (p, q) => 1, currentattack.irange);
         Gamelogic.Grids.PointyHexPoint[] notworryingcellsarray = targetableinaoe.ToArray();
         yield return null;
-        // Fixed capacity of 150 candidates. staynear always holds the target cell, paired with
-        // each attack cell found.
-        gridcellscript[] staynear = new gridcellscript[150];
-        gridcellscript[] attackfrom = new gridcellscript[150];
+        // One entry at most for each walkable cell. staynear always holds the target cell, paired
+        // with each attack cell found.
+        gridcellscript[] staynear = new gridcellscript[walkablecellsarray.Length];
+        gridcellscript[] attackfrom = new gridcellscript[walkablecellsarray.Length];
         int iwalkablecellsarraycheck = 0;
         int inotworryingcellsarraycheck = 0;
         int iindexmoveupdate = 0;
@@ -1767,11 +1768,11 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
                                                                    CheckAISpreadMoveAccessibility, checkforunstackablehexes, (p, q) => 1, imovedistance2);
         Gamelogic.Grids.PointyHexPoint[] walkableneighborcellsarray = walkableneighborcells.ToArray();
         yield return null;
-        // Fixed capacity of 1000 candidates. idistances is passed on unresized, so only its first
-        // iwalkableneighborcellsarraycheck entries are meaningful.
-        gridcellscript[] staynear = new gridcellscript[1000];
-        gridcellscript[] attackfrom = new gridcellscript[1000];
-        int[] idistances = new int[1000];
+        // One entry at most for each walkable cell. idistances is passed on unresized, so only its
+        // first iwalkableneighborcellsarraycheck entries are meaningful.
+        gridcellscript[] staynear = new gridcellscript[walkablecellsarray.Length];
+        gridcellscript[] attackfrom = new gridcellscript[walkablecellsarray.Length];
+        int[] idistances = new int[walkablecellsarray.Length];
         int iwalkablecellsarraycheck = 0;
         int iwalkablecellsarraycheckagainest = 0;
         int iwalkableneighborcellsarraycheck = 0;
@@ -1809,16 +1810,15 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
                     }
                     int icounter = 1;
                     bool bfoundit = false;
-                    // imovedistance2 is reused. From here on it holds the real second-move range
-                    // from the intermediate cell, not the widened spread radius, so later spreads
-                    // in this call are not affected, since the spread was already taken.
-                    imovedistance2 = combatscript.setmove(currentmove2, secondmovecell);
+                    // The real second-move range from the intermediate cell, kept apart from the
+                    // widened radius that every second-leg search above uses.
+                    int isecondmoverange = combatscript.setmove(currentmove2, secondmovecell);
                     int idivvy = 0;
                     // idivvy caps the search at the move range or the path length. The loop checks
                     // indices idivvy − 1 down to 0, so the furthest valid stop is taken first.
-                    if (pathfromcell != null && imovedistance2 < pathfromcellarray.Length)
+                    if (pathfromcell != null && isecondmoverange < pathfromcellarray.Length)
                     {
-                        idivvy = imovedistance2;
+                        idivvy = isecondmoverange;
                     }
                     else if (pathfromcell != null)
                     {
@@ -1895,10 +1895,10 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
         <Gamelogic.Grids.TileCell, Gamelogic.Grids.PointyHexPoint>(Grid, cell2, CheckAISpreadMoveAccessibility, checkforunstackablehexes, (p, q) => 1, imovedistance2);
         Gamelogic.Grids.PointyHexPoint[] walkableneighborcellsarray = walkableneighborcells.ToArray();
         yield return null;
-        // Fixed capacity of 50 candidates for cells, 550 for distances.
-        gridcellscript[] staynear = new gridcellscript[50];
-        gridcellscript[] attackfrom = new gridcellscript[50];
-        int[] idistances = new int[550];
+        // One entry at most for each walkable cell.
+        gridcellscript[] staynear = new gridcellscript[walkablecellsarray.Length];
+        gridcellscript[] attackfrom = new gridcellscript[walkablecellsarray.Length];
+        int[] idistances = new int[walkablecellsarray.Length];
         int iwalkablecellsarraycheck = 0;
         int iwalkablecellsarraycheckagainest = 0;
         int iwalkableneighborcellsarraycheck = 0;
@@ -1935,11 +1935,11 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
                     }
                     int icounter = 1;
                     bool bfoundit = false;
-                    imovedistance2 = combatscript.setmove(currentmove2, secondmovecell);
+                    int isecondmoverange = combatscript.setmove(currentmove2, secondmovecell);
                     int idivvy = 0;
-                    if (pathfromcell != null && imovedistance2 < pathfromcellarray.Length)
+                    if (pathfromcell != null && isecondmoverange < pathfromcellarray.Length)
                     {
-                        idivvy = imovedistance2;
+                        idivvy = isecondmoverange;
                     }
                     else if (pathfromcell != null)
                     {
@@ -2075,7 +2075,7 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
     public int foesadjacent(gridcellscript celltocheck)
     {
         Gamelogic.Grids.PointyHexPoint thesurroundingbox = new Gamelogic.Grids.PointyHexPoint(celltocheck.icoord1, celltocheck.icoord2);
-        IEnumerable<Gamelogic.Grids.PointyHexPoint> neighbors = thesurroundingbox.GetNeighbors();
+        IEnumerable<Gamelogic.Grids.PointyHexPoint> neighbors = Grid.GetAllNeighbors(thesurroundingbox);
         Gamelogic.Grids.PointyHexPoint[] neighborsarray = neighbors.ToArray();
         int i = 0;
         int itotal = 0;

@@ -55,6 +55,20 @@ public class CombatTests
 	}
 
 	[Fact]
+	public void AThreatenedCellKeepsItsColourAfterAHoverAndAnActorBesideTwoThreatsStaysMarked()
+	{
+		var s = new Session("combat");
+		Session.Find("C1 Combat Master").GetComponent<combatmaster>().gridcolors[5] = UnityEngine.Color.cyan;	// Threatenedbutlast's own colour
+		s.Do("hover \"(2, 2)\"");
+		s.Do("unhover \"(2, 2)\"");
+		Assert.Contains("colour=red", Show(s, "(2, 2)"));
+		Session.Find("Brute").GetComponent<charactercombatsheet>().bisthreatening = true;	// a second threatening foe
+		s.Do("click \"(1, 2)\"");	// beside the Ghoul and the Brute
+		s.Do("wait 1");
+		Assert.Contains("colour=yellow", Show(s, "(1, 2)"));	// ActorThreatened
+	}
+
+	[Fact]
 	public void PcAttackPreviewsThenAppliesDamageBanePushAndZone()
 	{
 		var s = new Session("combat");
@@ -216,6 +230,33 @@ public class CombatTests
 			s.Do("wait 7");
 		}
 		Assert.DoesNotContain("hidden", Show(s, "Game Over"));
+	}
+
+	[Fact]
+	public void FoesWithNobodyInReachApproachThroughTheDoor()
+	{
+		var s = new Session("combat");
+		s.Do("click \"(3, 3)\"");
+		s.Do("wait 1");
+		s.Do("click \"(6, 3)\"");	// Aldric through the door to (5, 3); Mira passes till she falls
+		s.Do("wait 2");
+		s.Do("click \"Over Button\"");
+		s.Do("wait 7");
+		s.Do("click \"Over Button\"");
+		s.Do("click \"Over Button\"");
+		s.Do("wait 7");
+		s.Do("click \"(7, 0)\"");
+		s.Do("wait 3");
+		s.Do("click \"Over Button\"");
+		s.Do("wait 7");
+		Assert.Contains("Brute (charactercombatsheet) BEST MOVE: Walk (combatmove) BEST DESTINATION: (2, 4) (gridcellscript) BEST SECOND MOVE: Walk (combatmove) BEST SECOND DESTINATION: (4, 3)", s.Log);
+		for (int i = 0; i < 3; i++)
+		{
+			s.Do("click \"Over Button\"");
+			s.Do("click \"Over Button\"");
+			s.Do("wait 7");
+		}
+		Assert.Contains("Ghoul (charactercombatsheet) BEST MOVE: Walk (combatmove) BEST DESTINATION: (3, 3) (gridcellscript) BEST SECOND MOVE: Walk (combatmove) BEST SECOND DESTINATION: (5, 2)", s.Log);
 	}
 
 	[Fact]
