@@ -271,10 +271,11 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
             }
         }
         // Second pass: find and mark each destination. It runs over all targets, including any
-        // after a dead one.
+        // after a dead one, but for a body that has already left its cell.
         for (int i = 0; i < targets.Length; i++)
         {
             charactercombatsheet thistarget = targets[i].GetComponent<charactercombatsheet>();
+            if (targets[i].homegrid == null) continue;
             bool bhaspushbyattackerORdefender = false;
             if (combatscript.currentattack.AttackFMByStyle[0] != null)//attackclause
             {
@@ -361,8 +362,7 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
             }
             itargetsadded++;
         }
-        // itargetsadded always reaches targets.Length here, so the resize keeps the array length
-        // unchanged.
+        // itargetsadded reaches targets.Length here unless a body had left its cell.
         System.Array.Resize(ref ehexcells, itargetsadded);
         return ehexcells;
     }

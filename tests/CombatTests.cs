@@ -90,6 +90,18 @@ public class CombatTests
 	}
 
 	[Fact]
+	public void AKillingPushLeavesTheBodyAndTheTurnGoesOn()
+	{
+		var s = new Session("combat");
+		s.Do("click \"(2, 2)\"");
+		s.Do("wait 1");
+		s.Do("click \"Booster 2\"");	// Fury: Smite kills the Ghoul, whose body is still pushed
+		string hit = s.Do("click \"(2, 1)\"") + s.Do("wait 3");
+		Assert.DoesNotContain("error:", hit);
+		Assert.Contains("it's Mira", hit);
+	}
+
+	[Fact]
 	public void EndOfBattleShowsTheGameOverButtons()
 	{
 		var s = new Session("combat");
@@ -249,6 +261,12 @@ public class CombatTests
 		s.Do("wait 3");
 		s.Do("click \"Over Button\"");
 		s.Do("wait 7");
+		for (int i = 0; i < 2; i++)	// Mira, then Aldric, pass
+		{
+			s.Do("click \"Over Button\"");
+			s.Do("click \"Over Button\"");
+			s.Do("wait 7");
+		}
 		Assert.Contains("Brute (charactercombatsheet) BEST MOVE: Walk (combatmove) BEST DESTINATION: (2, 4) (gridcellscript) BEST SECOND MOVE: Walk (combatmove) BEST SECOND DESTINATION: (4, 3)", s.Log);
 		for (int i = 0; i < 3; i++)
 		{
