@@ -115,7 +115,7 @@ public static class CombatScene
 		GameObject battle = Make("Battle");
 		combatspecs specs = battle.AddComponent<combatspecs>();
 		specs.thiscombatsgrid = gridscript;
-		specs.combatfoes = new[] { ghoul.GetComponent<charactercombatsheet>(), brute.GetComponent<charactercombatsheet>() };
+		specs.combatfoes = new[] { ghoul.GetComponent<charactercombatsheet>(), brute.GetComponent<charactercombatsheet>(), null };	// a lineup with a slot to spare
 		specs.tfoelocations = new[] { cells[2, 1], cells[1, 1] };
 		specs.tPClocations = new[] { cells[2, 3], cells[0, 4] };
 

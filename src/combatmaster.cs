@@ -203,8 +203,8 @@ public class combatmaster : MonoBehaviour {
 			bool bEnemygoing = false;
 			// Alternates sides, starting with a PC because bEnemygoing begins false. When one side
 			// runs out, the loop keeps toggling and fills from the other side. Example: 3 foes and
-			// 1 PC fill as PC, foe, foe, foe. If the arrays hold null slots, the array is longer
-			// than the number of people, and this loop never ends because iorder stops advancing.
+			// 1 PC fill as PC, foe, foe, foe. Empty slots end each side, and the array is cut to
+			// the people placed.
 			while (iorder < initiativeorder.Length) {	// Go back and forth between PCs and NPCs until they're all set
 				if (bEnemygoing && currentcombat.combatfoes.Length > iEneplace && currentcombat.combatfoes[iEneplace]) {	// find the enemies sheet for this spot
 					initiativeorder[iorder] = currentcombat.combatfoes[iEneplace];
@@ -216,9 +216,13 @@ public class combatmaster : MonoBehaviour {
 					iPCplace++;
 					iorder++;
 				}
+				else if (bEnemygoing) {
+					break;	// Both sides are out of people
+				}
 				bEnemygoing = !bEnemygoing;
 					
 			}
+			System.Array.Resize(ref initiativeorder, iorder);	// Drop the room left by empty slots
 			iround = 1;	// Increment past zero, so this array get made as all future rounds set iturn to zero manually.
 			
 		}
@@ -227,9 +231,8 @@ public class combatmaster : MonoBehaviour {
 		bool bpcs = false;	//	or all pc's are down
 		
 		int i = 0;
-		// This dereferences each foe without a null check, unlike the placement loop above, so
-		// every combatfoes slot must be filled.
-		while(i < currentcombat.combatfoes.Length) {
+		// Stops at the first empty slot, as the placement loop above does.
+		while(i < currentcombat.combatfoes.Length && currentcombat.combatfoes[i]) {
 			if(!currentcombat.combatfoes[i].bisdead) {
 				benes = true;
 				break;
@@ -240,7 +243,7 @@ public class combatmaster : MonoBehaviour {
 		
 		
 		
-		while(i < walkscript.opcs.Length) {
+		while(i < walkscript.opcs.Length && walkscript.opcs[i]) {
 			if(!walkscript.opcs[i].GetComponent<charactercombatsheet>().bisdead) {
 				bpcs = true;
 				break;
