@@ -1039,8 +1039,7 @@ public class combatmaster : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// zonemasters is a fixed array of 10 and izonemastercount only goes up, so the eleventh zone
-	/// made in a battle overruns it.
+	/// zonemasters holds 10 zones at once; a new zone takes the first free slot, a spent zone's too.
 	/// </summary>
 	private IEnumerator ZoneAOE (combatattack thisattack) {
 		int c = 0;
@@ -1051,6 +1050,7 @@ public class combatmaster : MonoBehaviour {
 		combatzonemaster zonemasterscript = ozonemaster.GetComponent<combatzonemaster>();
 		// The zone is registered before its wait, so the round-start countdown can see it right
 		// away.
+		izonemastercount = System.Array.FindIndex(zonemasters, z => !z);	// First free slot
 		zonemasters[izonemastercount] = zonemasterscript;
 		zonemasterscript.iduration = thisattack.attackzone.iduration;
 		zonemasterscript.zoneinitiator = currentcombatant;

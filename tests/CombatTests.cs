@@ -90,6 +90,24 @@ public class CombatTests
 	}
 
 	[Fact]
+	public void SpentZonesFreeTheirSlotsForNewOnes()
+	{
+		var s = new Session("combat");
+		s.Do("click \"(1, 2)\"");
+		s.Do("wait 1");
+		s.Do("click \"Attack 2\"");
+		s.Do("click \"Booster 2\"");
+		s.Do("click \"(2, 1)\"");
+		s.Do("wait 3");
+		for (int i = 0; i < 11; i++)	// Mira and Aldric in turn smite (1, 3) beside them: a scorch zone a turn, ten kept at most
+		{
+			s.Do("click \"Over Button\"");
+			s.Do("click \"(1, 3)\"");
+			Assert.Contains("new character acting", s.Do("wait 2"));
+		}
+	}
+
+	[Fact]
 	public void ARangedShotFliesToTheFoeAndTheHitLandsWithIt()
 	{
 		var s = new Session("combat");
