@@ -54,15 +54,15 @@ public static class CombatScene
 
 		// Powers.
 		combatclauseaddbane exposing = Clause<combatclauseaddbane>(assets, "Exposing");
-		exposing.banetoinflict = Bane(assets, "Exposed", "Caught in a foe's reach.", 0, Clause<combatclausemodstealth>(assets, "Exposed Stealth"));
+		exposing.banetoinflict = Bane(assets, "Exposed", "Caught in a doorway or a foe's reach.", 0, Clause<combatclausemodstealth>(assets, "Exposed Stealth"));
 		exposing.BaneTargets = new[] { TargetTypes.Onlyattacker };
 		combatmove walk = Power<combatmove>(assets, "Walk", "Move up to 3 hexes.", "One foot before the other.");
 		walk.ispeed = 3;
 		walk.accessablegrids = new[] { Gridtypes.Open, Gridtypes.Door };
 		walk.MoveTypesByGrid = new[] { Movetypes.Run, Movetypes.Run };
 		walk.AnimByGridType = new[] { 0, Breach };
-		walk.reactiongrids = new[] { Gridtypes.Threatened };
-		walk.clauselist = new combatclause[] { exposing };
+		walk.reactiongrids = new[] { Gridtypes.Door, Gridtypes.Threatened };
+		walk.clauselist = new combatclause[] { exposing, exposing };
 
 		combatclauseaddbane dazing = Clause<combatclauseaddbane>(assets, "Dazing");
 		combatclausemodaccuracy dazedclause = Clause<combatclausemodaccuracy>(assets, "Dazed Defence");

@@ -1602,7 +1602,8 @@ public class combatmaster : MonoBehaviour {
 	    // check move for boost moves everytime they change hexes, regardless of zones, since I beleive move boosts dont give access to zones in boost, but stay on theh same char
 		if(lasttriggrid == Gridtypes.Nil || lasttriggrid != newhex.gridtype) {	// new tile, ignores the case where someone steps into the same thing as before, not on initial move start to avoid double clauses
 			lasttriggrid = newhex.gridtype;	// but we still want to not call these clauses over and over when someone stays in teh same spot or path
-			for (int i = 0; i < currentmove.reactiongrids.Length && currentmove.reactiongrids[i] == newhex.gridtype; i++) {	// Check clauses for the current move first
+			for (int i = 0; i < currentmove.reactiongrids.Length; i++) {	// Check clauses for the current move first
+				if(currentmove.reactiongrids[i] != newhex.gridtype) continue;	// every entry for this grid type fires, wherever it sits
 				currentmove.clauselist[i].checkclause(ClauseTypes.Any,	// FSM events as moethods are stubborn, and this clause may or may not be the value on teh FSM,
 																					currentcombatant,	// so we have to call them thru c# and not FSM GlobalEvents
 																					currentcombatant,	// or, in theory (when I get there) FSM events are a type of clause that we check thru this method, too
