@@ -151,8 +151,7 @@ public class charactercombatsheet : characterbasesheet {
             icritfac = thisattack.isecondarycritfactor + thisbooster.isecondarycritfactor;
         }
 
-        // The preview also subtracts iaggro, so its figure can differ from what copdmg applies.
-        int igdmg = (iattackeraccuracy + thisbooster.iaccuracy - (idefence+iaggro)) * icritfac * idmg;
+        int igdmg = (iattackeraccuracy + thisbooster.iaccuracy - idefence) * icritfac * idmg;
         if (igdmg < 0)
         {
             igdmg = 0;
