@@ -724,11 +724,12 @@ public class combatmaster : MonoBehaviour {
 		tattacktarget = null;	// Not quite nessecary yet
 		tattacktarget = tattacktargetpoint;	// Make sure everyone gets aimed at the grid their power targeted
 		// The target list is copied into fields because the hit coroutines and attackisover read
-		// it later. currenttargettypes is resized but not cleared, so an entry left from an
-		// earlier attack stays when a target is neither primary nor secondary.
+		// it later. currenttargettypes is cleared, so a target that is neither primary nor
+		// secondary gets no type.
 		System.Array.Resize (ref currentattacktargets, targets.Length);	// Needed arrays setup so this character can go anytime, without interfering with anyone else
 		targets.CopyTo (currentattacktargets,0);	// Should be the last pc planned for, so all arrays are ready for npcs
 		System.Array.Resize (ref currenttargettypes, targets.Length);
+		System.Array.Clear (currenttargettypes, 0, currenttargettypes.Length);
 		System.Array.Resize (ref currentzoneaoecells, zoneaoecells.Length);
 		zoneaoecells.CopyTo (currentzoneaoecells,0);
 		currentattackcell = attacktargetcell;	// Get a ref for this to create a zone later
