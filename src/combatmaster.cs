@@ -1662,7 +1662,7 @@ public class combatmaster : MonoBehaviour {
 				if(!thisattack.buseinmelee && currentcombatant.bisthreatened) {
 					combatbutton thiscombatbutton = tattackbuttons[i].GetComponent<combatbutton>();
 					tattackbuttons[i].GetComponent<Collider>().enabled = false;
-					thiscombatbutton.label.text = thiscombatbutton.label.text + "\n MELEE BLOCKED";
+					thiscombatbutton.label.text = currentcombatant.attacks[i].sname + "\n MELEE BLOCKED";
 					
 					// If the current attack just got blocked, the first clickable attack is picked
 					// in its place.
