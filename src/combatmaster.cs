@@ -1396,7 +1396,9 @@ public class combatmaster : MonoBehaviour {
 		basepcinfo oselectedpccheck = opc.GetComponent<basepcinfo>();
 		refreshcharacterbanes(opc);	// ...show, not tell...
 		guimanagerscript.pcguidetails(walkmaster.oselectedpc.GetComponent<charactercombatsheet>());	// ...give pc next's move the GUI...
-		setupcombatbuttons();
+		if (cphase != Combatphase.Attackgo) {	// An attack playing out keeps its picks, and its buttons off
+			setupcombatbuttons();
+		}
 	}
 	
 	public void selectcombatnpc (GameObject onpc) {	// or,... activate an npc, and change gears for what we need in the gui

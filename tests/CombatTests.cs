@@ -76,6 +76,18 @@ public class CombatTests
 	}
 
 	[Fact]
+	public void AnAttackUnderWayIgnoresTheButtonsWhenItsAttackerIsSelected()
+	{
+		var s = new Session("combat");
+		s.Do("click \"(2, 2)\"");
+		s.Do("wait 1");
+		s.Do("click \"(2, 1)\"");
+		s.Do("click Aldric");
+		Assert.DoesNotContain("it's Ghoul", s.Do("click \"Over Button\""));	// no forfeit of the attack going on
+		Assert.Contains("FORCED MOVE PATH TO THIS DESTINATION: (2, 0)", s.Do("wait 3"));
+	}
+
+	[Fact]
 	public void EndOfBattleShowsTheGameOverButtons()
 	{
 		var s = new Session("combat");
