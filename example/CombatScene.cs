@@ -54,15 +54,15 @@ public static class CombatScene
 
 		// Powers.
 		combatclauseaddbane exposing = Clause<combatclauseaddbane>(assets, "Exposing");
-		exposing.banetoinflict = Bane(assets, "Exposed", "Caught in a foe's reach.", 0, Clause<combatclausemodstealth>(assets, "Exposed Stealth"));
+		exposing.banetoinflict = Bane(assets, "Exposed", "Caught in a doorway or a foe's reach.", 0, Clause<combatclausemodstealth>(assets, "Exposed Stealth"));
 		exposing.BaneTargets = new[] { TargetTypes.Onlyattacker };
 		combatmove walk = Power<combatmove>(assets, "Walk", "Move up to 3 hexes.", "One foot before the other.");
 		walk.ispeed = 3;
 		walk.accessablegrids = new[] { Gridtypes.Open, Gridtypes.Door };
 		walk.MoveTypesByGrid = new[] { Movetypes.Run, Movetypes.Run };
 		walk.AnimByGridType = new[] { 0, Breach };
-		walk.reactiongrids = new[] { Gridtypes.Threatened };
-		walk.clauselist = new combatclause[] { exposing };
+		walk.reactiongrids = new[] { Gridtypes.Door, Gridtypes.Threatened };
+		walk.clauselist = new combatclause[] { exposing, exposing };
 
 		combatclauseaddbane dazing = Clause<combatclauseaddbane>(assets, "Dazing");
 		combatclausemodaccuracy dazedclause = Clause<combatclausemodaccuracy>(assets, "Dazed Accuracy");
@@ -107,6 +107,7 @@ public static class CombatScene
 
 		// The combatants, placed on their start cells by the combat master.
 		GameObject aldric = Character("Aldric", true, cells[2, 3], 4, 2, new[] { smite, cleave }, new[] { steady, fury }, walk, flesh);
+		aldric.GetComponent<charactercombatsheet>().iaggro = -1;	// a low stealth/challenge
 		GameObject mira = Character("Mira", true, cells[0, 4], 3, 2, new[] { smite, bolt }, new[] { steady }, walk, flesh);
 		GameObject ghoul = Character("Ghoul", false, cells[2, 1], 3, 2, new[] { claw }, new[] { snarl }, walk, flesh);
 		ghoul.GetComponent<charactercombatsheet>().FoeType = FoeTypes.Monster;
@@ -116,7 +117,7 @@ public static class CombatScene
 		GameObject battle = Make("Battle");
 		combatspecs specs = battle.AddComponent<combatspecs>();
 		specs.thiscombatsgrid = gridscript;
-		specs.combatfoes = new[] { ghoul.GetComponent<charactercombatsheet>(), brute.GetComponent<charactercombatsheet>() };
+		specs.combatfoes = new[] { ghoul.GetComponent<charactercombatsheet>(), brute.GetComponent<charactercombatsheet>(), null };	// a lineup with a slot to spare
 		specs.tfoelocations = new[] { cells[2, 1], cells[1, 1] };
 		specs.tPClocations = new[] { cells[2, 3], cells[0, 4] };
 

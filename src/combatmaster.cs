@@ -203,8 +203,8 @@ public class combatmaster : MonoBehaviour {
 			bool bEnemygoing = false;
 			// Alternates sides, starting with a PC because bEnemygoing begins false. When one side
 			// runs out, the loop keeps toggling and fills from the other side. Example: 3 foes and
-			// 1 PC fill as PC, foe, foe, foe. If the arrays hold null slots, the array is longer
-			// than the number of people, and this loop never ends because iorder stops advancing.
+			// 1 PC fill as PC, foe, foe, foe. Empty slots end each side, and the array is cut to
+			// the people placed.
 			while (iorder < initiativeorder.Length) {	// Go back and forth between PCs and NPCs until they're all set
 				if (bEnemygoing && currentcombat.combatfoes.Length > iEneplace && currentcombat.combatfoes[iEneplace]) {	// find the enemies sheet for this spot
 					initiativeorder[iorder] = currentcombat.combatfoes[iEneplace];
@@ -216,9 +216,13 @@ public class combatmaster : MonoBehaviour {
 					iPCplace++;
 					iorder++;
 				}
+				else if (bEnemygoing) {
+					break;	// Both sides are out of people
+				}
 				bEnemygoing = !bEnemygoing;
 					
 			}
+			System.Array.Resize(ref initiativeorder, iorder);	// Drop the room left by empty slots
 			iround = 1;	// Increment past zero, so this array get made as all future rounds set iturn to zero manually.
 			
 		}
@@ -227,9 +231,8 @@ public class combatmaster : MonoBehaviour {
 		bool bpcs = false;	//	or all pc's are down
 		
 		int i = 0;
-		// This dereferences each foe without a null check, unlike the placement loop above, so
-		// every combatfoes slot must be filled.
-		while(i < currentcombat.combatfoes.Length) {
+		// Stops at the first empty slot, as the placement loop above does.
+		while(i < currentcombat.combatfoes.Length && currentcombat.combatfoes[i]) {
 			if(!currentcombat.combatfoes[i].bisdead) {
 				benes = true;
 				break;
@@ -240,7 +243,7 @@ public class combatmaster : MonoBehaviour {
 		
 		
 		
-		while(i < walkscript.opcs.Length) {
+		while(i < walkscript.opcs.Length && walkscript.opcs[i]) {
 			if(!walkscript.opcs[i].GetComponent<charactercombatsheet>().bisdead) {
 				bpcs = true;
 				break;
@@ -721,11 +724,12 @@ public class combatmaster : MonoBehaviour {
 		tattacktarget = null;	// Not quite nessecary yet
 		tattacktarget = tattacktargetpoint;	// Make sure everyone gets aimed at the grid their power targeted
 		// The target list is copied into fields because the hit coroutines and attackisover read
-		// it later. currenttargettypes is resized but not cleared, so an entry left from an
-		// earlier attack stays when a target is neither primary nor secondary.
+		// it later. currenttargettypes is cleared, so a target that is neither primary nor
+		// secondary gets no type.
 		System.Array.Resize (ref currentattacktargets, targets.Length);	// Needed arrays setup so this character can go anytime, without interfering with anyone else
 		targets.CopyTo (currentattacktargets,0);	// Should be the last pc planned for, so all arrays are ready for npcs
 		System.Array.Resize (ref currenttargettypes, targets.Length);
+		System.Array.Clear (currenttargettypes, 0, currenttargettypes.Length);
 		System.Array.Resize (ref currentzoneaoecells, zoneaoecells.Length);
 		zoneaoecells.CopyTo (currentzoneaoecells,0);
 		currentattackcell = attacktargetcell;	// Get a ref for this to create a zone later
@@ -1036,8 +1040,7 @@ public class combatmaster : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// zonemasters is a fixed array of 10 and izonemastercount only goes up, so the eleventh zone
-	/// made in a battle overruns it.
+	/// zonemasters holds 10 zones at once; a new zone takes the first free slot, a spent zone's too.
 	/// </summary>
 	private IEnumerator ZoneAOE (combatattack thisattack) {
 		int c = 0;
@@ -1048,6 +1051,7 @@ public class combatmaster : MonoBehaviour {
 		combatzonemaster zonemasterscript = ozonemaster.GetComponent<combatzonemaster>();
 		// The zone is registered before its wait, so the round-start countdown can see it right
 		// away.
+		izonemastercount = System.Array.FindIndex(zonemasters, z => !z);	// First free slot
 		zonemasters[izonemastercount] = zonemasterscript;
 		zonemasterscript.iduration = thisattack.attackzone.iduration;
 		zonemasterscript.zoneinitiator = currentcombatant;
@@ -1392,7 +1396,9 @@ public class combatmaster : MonoBehaviour {
 		basepcinfo oselectedpccheck = opc.GetComponent<basepcinfo>();
 		refreshcharacterbanes(opc);	// ...show, not tell...
 		guimanagerscript.pcguidetails(walkmaster.oselectedpc.GetComponent<charactercombatsheet>());	// ...give pc next's move the GUI...
-		setupcombatbuttons();
+		if (cphase != Combatphase.Attackgo) {	// An attack playing out keeps its picks, and its buttons off
+			setupcombatbuttons();
+		}
 	}
 	
 	public void selectcombatnpc (GameObject onpc) {	// or,... activate an npc, and change gears for what we need in the gui
@@ -1599,7 +1605,8 @@ public class combatmaster : MonoBehaviour {
 	    // check move for boost moves everytime they change hexes, regardless of zones, since I beleive move boosts dont give access to zones in boost, but stay on theh same char
 		if(lasttriggrid == Gridtypes.Nil || lasttriggrid != newhex.gridtype) {	// new tile, ignores the case where someone steps into the same thing as before, not on initial move start to avoid double clauses
 			lasttriggrid = newhex.gridtype;	// but we still want to not call these clauses over and over when someone stays in teh same spot or path
-			for (int i = 0; i < currentmove.reactiongrids.Length && currentmove.reactiongrids[i] == newhex.gridtype; i++) {	// Check clauses for the current move first
+			for (int i = 0; i < currentmove.reactiongrids.Length; i++) {	// Check clauses for the current move first
+				if(currentmove.reactiongrids[i] != newhex.gridtype) continue;	// every entry for this grid type fires, wherever it sits
 				currentmove.clauselist[i].checkclause(ClauseTypes.Any,	// FSM events as moethods are stubborn, and this clause may or may not be the value on teh FSM,
 																					currentcombatant,	// so we have to call them thru c# and not FSM GlobalEvents
 																					currentcombatant,	// or, in theory (when I get there) FSM events are a type of clause that we check thru this method, too
@@ -1657,7 +1664,7 @@ public class combatmaster : MonoBehaviour {
 				if(!thisattack.buseinmelee && currentcombatant.bisthreatened) {
 					combatbutton thiscombatbutton = tattackbuttons[i].GetComponent<combatbutton>();
 					tattackbuttons[i].GetComponent<Collider>().enabled = false;
-					thiscombatbutton.label.text = thiscombatbutton.label.text + "\n MELEE BLOCKED";
+					thiscombatbutton.label.text = currentcombatant.attacks[i].sname + "\n MELEE BLOCKED";
 					
 					// If the current attack just got blocked, the first clickable attack is picked
 					// in its place.

@@ -102,6 +102,18 @@ public class CombatTests
 	}
 
 	[Fact]
+	public void AnAttackUnderWayIgnoresTheButtonsWhenItsAttackerIsSelected()
+	{
+		var s = new Session("combat");
+		s.Do("click \"(2, 2)\"");
+		s.Do("wait 1");
+		s.Do("click \"(2, 1)\"");
+		s.Do("click Aldric");
+		Assert.DoesNotContain("it's Ghoul", s.Do("click \"Over Button\""));	// no forfeit of the attack going on
+		Assert.Contains("FORCED MOVE PATH TO THIS DESTINATION: (2, 0)", s.Do("wait 3"));
+	}
+
+	[Fact]
 	public void EndOfBattleShowsTheGameOverButtons()
 	{
 		var s = new Session("combat");
@@ -113,6 +125,24 @@ public class CombatTests
 		Assert.Contains("NPCS ALL DEAD", s.Do("wait 3"));
 		Assert.DoesNotContain("hidden", Show(s, "Game Over"));
 		Assert.Contains("Brute state=dead", s.Do("show Brute"));
+	}
+
+	[Fact]
+	public void SpentZonesFreeTheirSlotsForNewOnes()
+	{
+		var s = new Session("combat");
+		s.Do("click \"(1, 2)\"");
+		s.Do("wait 1");
+		s.Do("click \"Attack 2\"");
+		s.Do("click \"Booster 2\"");
+		s.Do("click \"(2, 1)\"");
+		s.Do("wait 3");
+		for (int i = 0; i < 11; i++)	// Mira and Aldric in turn smite (1, 3) beside them: a scorch zone a turn, ten kept at most
+		{
+			s.Do("click \"Over Button\"");
+			s.Do("click \"(1, 3)\"");
+			Assert.Contains("new character acting", s.Do("wait 2"));
+		}
 	}
 
 	[Fact]
@@ -228,6 +258,7 @@ public class CombatTests
 		Assert.Contains("it's Ghoul", s.Do("click \"Over Button\""));
 		string turn = s.Do("wait 3");
 		Assert.Contains("Ghoul (charactercombatsheet) BEST MOVE: Walk (combatmove) BEST DESTINATION: (2, 2)", turn);
+		Assert.Contains("BEST DMG: 18", turn);	// as dealt: stealth/challenge is no defence
 		Assert.Contains("PRIMARY DAMAGE ON: Aldric", turn);
 		Assert.Contains("it's Mira", turn);
 		Assert.Equal("(2, 2)", Session.Find("Ghoul").GetComponent<charactercombatmovement>().homegrid.name);
