@@ -107,7 +107,6 @@ public static class CombatScene
 
 		// The combatants, placed on their start cells by the combat master.
 		GameObject aldric = Character("Aldric", true, cells[2, 3], 4, 2, new[] { smite, cleave }, new[] { steady, fury }, walk, flesh);
-		aldric.GetComponent<charactercombatsheet>().iaggro = -1;	// a low stealth/challenge
 		GameObject mira = Character("Mira", true, cells[0, 4], 3, 2, new[] { smite, bolt }, new[] { steady }, walk, flesh);
 		GameObject ghoul = Character("Ghoul", false, cells[2, 1], 3, 2, new[] { claw }, new[] { snarl }, walk, flesh);
 		ghoul.GetComponent<charactercombatsheet>().FoeType = FoeTypes.Monster;

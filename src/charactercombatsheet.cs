@@ -151,7 +151,8 @@ public class charactercombatsheet : characterbasesheet {
             icritfac = thisattack.isecondarycritfactor + thisbooster.isecondarycritfactor;
         }
 
-        int igdmg = (iattackeraccuracy + thisbooster.iaccuracy - idefence) * icritfac * idmg;
+        // The preview also subtracts iaggro, so its figure can differ from what copdmg applies.
+        int igdmg = (iattackeraccuracy + thisbooster.iaccuracy - (idefence+iaggro)) * icritfac * idmg;
         if (igdmg < 0)
         {
             igdmg = 0;

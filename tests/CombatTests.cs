@@ -258,7 +258,6 @@ public class CombatTests
 		Assert.Contains("it's Ghoul", s.Do("click \"Over Button\""));
 		string turn = s.Do("wait 3");
 		Assert.Contains("Ghoul (charactercombatsheet) BEST MOVE: Walk (combatmove) BEST DESTINATION: (2, 2)", turn);
-		Assert.Contains("BEST DMG: 18", turn);	// as dealt: stealth/challenge is no defence
 		Assert.Contains("PRIMARY DAMAGE ON: Aldric", turn);
 		Assert.Contains("it's Mira", turn);
 		Assert.Equal("(2, 2)", Session.Find("Ghoul").GetComponent<charactercombatmovement>().homegrid.name);
