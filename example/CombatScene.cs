@@ -123,7 +123,9 @@ public static class CombatScene
 		// U1: the party and its buttons.
 		GameObject u1 = Make("U1");
 		walkmaster walkscript = u1.AddComponent<walkmaster>();
-		u1.AddComponent<universalgui>().pcs = walkscript.opcs = new[] { aldric, mira };
+		u1.AddComponent<universalgui>().pcs = new[] { aldric, mira };
+		walkscript.opcs[0] = aldric;	// the party fills the walkmaster's five slots from the front
+		walkscript.opcs[1] = mira;
 		walkscript.opcbuttons = new GameObject[2];
 		for (int i = 0; i < 2; i++)
 		{

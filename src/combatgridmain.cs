@@ -1513,7 +1513,7 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
         int ichecking = 99;
         gridcellscript mygrid = combatscript.currentcombatant.GetComponent<charactercombatmovement>().homegrid;
         Gamelogic.Grids.PointyHexPoint myhex = new Gamelogic.Grids.PointyHexPoint(mygrid.icoord1, mygrid.icoord2);
-        for (; i < combatscript.walkscript.opcs.Length; i++)
+        for (; i < combatscript.walkscript.opcs.Length && combatscript.walkscript.opcs[i]; i++)
         {
             gridcellscript enemygrid = combatscript.walkscript.opcs[i].GetComponent<charactercombatmovement>().homegrid;
             Gamelogic.Grids.PointyHexPoint enemyhex = new Gamelogic.Grids.PointyHexPoint(enemygrid.icoord1, enemygrid.icoord2);

@@ -102,7 +102,7 @@ public class managecombatAI:MonoBehaviour
 			while(j<combatscript.currentcombatant.moves.Length)
 			{//for all NPC possible move
 				combatmove thismove=combatscript.currentcombatant.moves[j] as combatmove;
-				while(k<combatscript.walkscript.opcs.Length)
+				while(k<combatscript.walkscript.opcs.Length && combatscript.walkscript.opcs[k])
 				{//for all PC target
 					if (!combatscript.walkscript.opcs[k].GetComponent<charactercombatsheet>().bisdead)
 					{//if the target isn't dead check this point for attackables
@@ -313,7 +313,7 @@ public class managecombatAI:MonoBehaviour
 			while(j<combatscript.currentcombatant.moves.Length)
 			{//for all NPC possible move
 				combatmove move2=combatscript.currentcombatant.moves[j] as combatmove;
-				while(k<combatscript.walkscript.opcs.Length)
+				while(k<combatscript.walkscript.opcs.Length && combatscript.walkscript.opcs[k])
 				{//for all PC target
 					if (!combatscript.walkscript.opcs[k].GetComponent<charactercombatsheet>().bisdead)
 					{//if the target isn't dead check this point for approaches
@@ -514,7 +514,7 @@ public class managecombatAI:MonoBehaviour
 			{//for all NPC possible move
 			yield return null;
 				combatmove move2=combatscript.currentcombatant.moves[j] as combatmove;
-				while(k<combatscript.walkscript.opcs.Length)
+				while(k<combatscript.walkscript.opcs.Length && combatscript.walkscript.opcs[k])
 				{//for all PC target
 				yield return null;
 					if (!combatscript.walkscript.opcs[k].GetComponent<charactercombatsheet>().bisdead)
@@ -547,7 +547,7 @@ public class managecombatAI:MonoBehaviour
 	public int countfoesinview(gridcellscript viewfrompoint)
 	{
 		int ireturn=0;
-		for(int i=0;i<combatscript.walkscript.opcs.Length;i++)
+		for(int i=0;i<combatscript.walkscript.opcs.Length && combatscript.walkscript.opcs[i];i++)
 		{
 			charactercombatmovement thistarget =combatscript.walkscript.opcs[i].GetComponent<charactercombatmovement>();
 			if(gridscript.losscript.checkvisfromtransforms(viewfrompoint.transform, thistarget.transform, false) && !combatscript.walkscript.opcs[i].GetComponent<charactercombatsheet>().bisdead)
