@@ -221,7 +221,7 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
 
             if (combatscript.currentattack.findFMSFXbystyle(combatscript.currentcombatant.FightingStyle, bhaspushbyattackerORdefender) != null)//attack
             {
-                thisFM = (combatscript.currentattack.findFMSFXbystyle(combatscript.currentcombatant.FightingStyle, bhaspushbyattackerORdefender));
+                thisFM = combatscript.currentattack.findFMSFXbystyle(combatscript.currentcombatant.FightingStyle, bhaspushbyattackerORdefender);
                 ifmrange = thisFM.iFMrange;
                 // When both the attack and the booster supply a push for this style, the range
                 // grows by one. Example: iFMrange 2 becomes 3.
@@ -232,7 +232,7 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
             }
             else if (combatscript.currentbooster.findFMSFXbystyle(combatscript.currentcombatant.FightingStyle, bhaspushbyattackerORdefender) != null)
             {
-                thisFM = (combatscript.currentbooster.findFMSFXbystyle(combatscript.currentcombatant.FightingStyle, bhaspushbyattackerORdefender));
+                thisFM = combatscript.currentbooster.findFMSFXbystyle(combatscript.currentcombatant.FightingStyle, bhaspushbyattackerORdefender);
                 ifmrange = thisFM.iFMrange;
             }
             else
@@ -290,7 +290,7 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
 
             if (combatscript.currentattack.findFMSFXbystyle(combatscript.currentcombatant.FightingStyle, bhaspushbyattackerORdefender) != null)//attack
             {
-                thisFM = (combatscript.currentattack.findFMSFXbystyle(combatscript.currentcombatant.FightingStyle, bhaspushbyattackerORdefender));
+                thisFM = combatscript.currentattack.findFMSFXbystyle(combatscript.currentcombatant.FightingStyle, bhaspushbyattackerORdefender);
                 ifmrange = thisFM.iFMrange;
                 if (combatscript.currentbooster.findFMSFXbystyle(combatscript.currentcombatant.FightingStyle, bhaspushbyattackerORdefender) != null)
                 {
@@ -299,7 +299,7 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
             }
             else if (combatscript.currentbooster.findFMSFXbystyle(combatscript.currentcombatant.FightingStyle, bhaspushbyattackerORdefender) != null)
             {
-                thisFM = (combatscript.currentbooster.findFMSFXbystyle(combatscript.currentcombatant.FightingStyle, bhaspushbyattackerORdefender));
+                thisFM = combatscript.currentbooster.findFMSFXbystyle(combatscript.currentcombatant.FightingStyle, bhaspushbyattackerORdefender);
                 ifmrange = thisFM.iFMrange;
             }
             else
@@ -736,9 +736,9 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
                         itargetsadded++;
                     }
                 }
-                if (((combatscript.currentattack.attackzone != null && combatscript.currentattack.attackzone.optionalzoneaoe != null)
+                if ((combatscript.currentattack.attackzone != null && combatscript.currentattack.attackzone.optionalzoneaoe != null)
                     || (combatscript.currentattack.attackzone == null && combatscript.currentbooster.attackzone!= null 
-                        && combatscript.currentbooster.attackzone.optionalzoneaoe != null)))
+                        && combatscript.currentbooster.attackzone.optionalzoneaoe != null))
                 {
                     Gamelogic.Grids.PointyHexPoint[] ezonecells = hexaoe(icoord1, icoord2, thiscell, true);
                     for (int i = 0; i < ezonecells.Length; i++)
@@ -781,9 +781,9 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
                         itargetsadded++;
                     }
                 }
-                if (((combatscript.currentattack.attackzone != null && combatscript.currentattack.attackzone.optionalzoneaoe != null)
+                if ((combatscript.currentattack.attackzone != null && combatscript.currentattack.attackzone.optionalzoneaoe != null)
                     || (combatscript.currentattack.attackzone == null && combatscript.currentbooster.attackzone!= null 
-                        && combatscript.currentbooster.attackzone.optionalzoneaoe != null)))
+                        && combatscript.currentbooster.attackzone.optionalzoneaoe != null))
                 {
                     Gamelogic.Grids.PointyHexPoint[] ezonecells = hexaoe(icoord1, icoord2, thiscell, true);
                     for (int i = 0; i < ezonecells.Length; i++)
@@ -833,9 +833,9 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
                     itargetsadded++;
                 }
             }
-            if (((combatscript.currentattack.attackzone != null && combatscript.currentattack.attackzone.optionalzoneaoe != null)
+            if ((combatscript.currentattack.attackzone != null && combatscript.currentattack.attackzone.optionalzoneaoe != null)
                     || (combatscript.currentattack.attackzone == null && combatscript.currentbooster.attackzone!= null 
-                        && combatscript.currentbooster.attackzone.optionalzoneaoe != null)))
+                        && combatscript.currentbooster.attackzone.optionalzoneaoe != null))
             {
                 Gamelogic.Grids.PointyHexPoint[] ezonecells = hexaoe(icoord1, icoord2, thiscell, true);
                 tempAoEcell = new gridcellscript[ezonecells.Length];
@@ -865,7 +865,7 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
         Transform original = Grid[fromhex].transform;
 
         // -checks if there is a height difference
-        if ((Grid[fromhex].GetComponent<gridcellscript>().fgridheight != Grid[tohex].GetComponent<gridcellscript>().fgridheight))
+        if (Grid[fromhex].GetComponent<gridcellscript>().fgridheight != Grid[tohex].GetComponent<gridcellscript>().fgridheight)
         {
             bislevel = false;
         }
@@ -1367,7 +1367,7 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
         theneighborpoint = new Gamelogic.Grids.PointyHexPoint();
 
         thiscurrentpoint = (Gamelogic.Grids.PointyHexPoint)currentpoint;
-        theneighborpoint = ((Gamelogic.Grids.PointyHexPoint)neighborpoint);
+        theneighborpoint = (Gamelogic.Grids.PointyHexPoint)neighborpoint;
 
         gridcellscript current = Grid[thiscurrentpoint].gameObject.GetComponent<gridcellscript>();
         gridcellscript neighbor = Grid[theneighborpoint].gameObject.GetComponent<gridcellscript>();
@@ -1596,7 +1596,7 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
                     {
                         // A cell that is Threatened is used only for attacks that can be used in
                         // melee.
-                        if ((currentattack.buseinmelee || attackcell.gridtype != Gridtypes.Threatened))
+                        if (currentattack.buseinmelee || attackcell.gridtype != Gridtypes.Threatened)
                         {
                             combatscript.currentmove = currentmove;
                             IEnumerable<Gamelogic.Grids.PointyHexPoint> pathtotarget = algomod.AStar
@@ -1756,11 +1756,11 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
         // 22.
         int imovedistance2 = currentmove2.ispeed + 5;
         int idist = cell1.DistanceFrom(cell2);
-        int iadjustedrange = (combatscript.setmove(currentmove1) + (combatscript.setmove(currentmove2)));
+        int iadjustedrange = combatscript.setmove(currentmove1) + combatscript.setmove(currentmove2);
         int iaddnextones = 5;
         if (idist > iadjustedrange)
         {
-            imovedistance2 += iaddnextones + (idist - (iadjustedrange));
+            imovedistance2 += iaddnextones + (idist - iadjustedrange);
         }
         Gamelogic.Grids.PointyHexPoint opointtocheck = new Gamelogic.Grids.PointyHexPoint(attacktargetcell.icoord1, attacktargetcell.icoord2);
         IEnumerable<Gamelogic.Grids.PointyHexPoint> walkableneighborcells = algomod.GetPointsInRange
@@ -1885,11 +1885,11 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
         combatscript.currentmove = currentmove2;
         int imovedistance2 = currentmove2.ispeed + 5;
         int idist = cell1.DistanceFrom(cell2);
-        int iadjustedrange = (combatscript.setmove(currentmove1) + (combatscript.setmove(currentmove2)));
+        int iadjustedrange = combatscript.setmove(currentmove1) + combatscript.setmove(currentmove2);
         int iaddnextones = 5;
         if (idist > iadjustedrange)
         {
-            imovedistance2 += iaddnextones + (idist - (iadjustedrange));
+            imovedistance2 += iaddnextones + (idist - iadjustedrange);
         }
         IEnumerable<Gamelogic.Grids.PointyHexPoint> walkableneighborcells = algomod.GetPointsInRange
         <Gamelogic.Grids.TileCell, Gamelogic.Grids.PointyHexPoint>(Grid, cell2, CheckAISpreadMoveAccessibility, checkforunstackablehexes, (p, q) => 1, imovedistance2);
@@ -2031,9 +2031,9 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
                 bool bfoundit = false;
                 while (icounter <= idivvy && !bfoundit)
                 {
-                    cell3 = pathtotargetarray[(idivvy - icounter)];
+                    cell3 = pathtotargetarray[idivvy - icounter];
                     gridcellscript thistypecell = Grid[cell3].GetComponent<gridcellscript>();
-                    if ((thistypecell.gridtype == Gridtypes.Open || thistypecell.gridtype == Gridtypes.Threatened))
+                    if (thistypecell.gridtype == Gridtypes.Open || thistypecell.gridtype == Gridtypes.Threatened)
                     {
                         bfoundit = true;
                     }
@@ -2052,9 +2052,9 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
                 icounter = 0;
                 while (icounter <= idivvy && !bfoundit)
                 {
-                    cell4 = pathtotargetarray[(idivvy - icounter)];
+                    cell4 = pathtotargetarray[idivvy - icounter];
                     gridcellscript thistypecell = Grid[cell4].GetComponent<gridcellscript>();
-                    if ((thistypecell.gridtype == Gridtypes.Open || thistypecell.gridtype == Gridtypes.Threatened))
+                    if (thistypecell.gridtype == Gridtypes.Open || thistypecell.gridtype == Gridtypes.Threatened)
                     {
                         bfoundit = true;
                     }
