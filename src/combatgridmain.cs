@@ -171,8 +171,7 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
         }
         combatattack thisattack = combatscript.currentattack;
         int ifinalrange = thisattack.irange;
-        charactercombatsheet m = combatscript.currentcombatant;
-        charactercombatmovement mcm = m.GetComponent<charactercombatmovement>();
+        charactercombatmovement mcm = combatscript.currentcombatant.GetComponent<charactercombatmovement>();
 
         Gamelogic.Grids.PointyHexPoint enactorhexpoint = new Gamelogic.Grids.PointyHexPoint(mcm.currentgrid.icoord1, mcm.currentgrid.icoord2);
         Gamelogic.Grids.PointyHexPoint eattackertargethex = new Gamelogic.Grids.PointyHexPoint(icoord1, icoord2);
@@ -376,9 +375,8 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
         gridcellscript mcell = combatscript.currentcombatant.GetComponent<charactercombatmovement>().homegrid;
         combatattack thisattack = combatscript.currentattack;
 
-        bool bpushfromattacker = thisfm.bpushfromattacker;
         Gamelogic.Grids.PointyHexPoint enactorhexpoint;
-        if (bpushfromattacker || attacktargetcell == target.homegrid)
+        if (thisfm.bpushfromattacker || attacktargetcell == target.homegrid)
         {
             enactorhexpoint = new Gamelogic.Grids.PointyHexPoint(mcell.icoord1, mcell.icoord2);
         }
@@ -494,8 +492,7 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
     {
         combatattack thisattack = combatscript.currentattack;
         int ifinalrange = thisattack.irange;
-        charactercombatsheet m = combatscript.currentcombatant;
-        charactercombatmovement mcm = m.GetComponent<charactercombatmovement>();
+        charactercombatmovement mcm = combatscript.currentcombatant.GetComponent<charactercombatmovement>();
 
         Gamelogic.Grids.PointyHexPoint enactorhexpoint = new Gamelogic.Grids.PointyHexPoint(mcm.currentgrid.icoord1, mcm.currentgrid.icoord2);
         Gamelogic.Grids.PointyHexPoint eattackertargethex = new Gamelogic.Grids.PointyHexPoint(icoord1, icoord2);
