@@ -95,14 +95,14 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
     /// </summary>
     public void cellclickedon(int icoord1, int icoord2, gridcellscript thiscell)
     {
-        bool bhasnotchaseoption = true;
+        bool bnothomecell = true;
         if (thiscell == combatscript.currentcombatant.GetComponent<charactercombatmovement>().homegrid)
         {
-            bhasnotchaseoption = false;
+            bnothomecell = false;
         }
 
         //movement phase cells//        
-        if (bhasnotchaseoption)
+        if (bnothomecell)
         {
             if (combatmaster.cphase == Combatphase.ChooseMovement || combatmaster.cphase == Combatphase.Movementgo
                 || combatmaster.cphase == Combatphase.MoveAfterAttack)
@@ -126,7 +126,7 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
             }
         }
         //attack cells//
-        if (bhasnotchaseoption && combatmaster.cphase == Combatphase.ChooseAttack
+        if (bnothomecell && combatmaster.cphase == Combatphase.ChooseAttack
             && walkmaster.oselectedobject == walkmaster.oactivemover)
         {
             // The hover highlight is cleared with bisover false before the click starts the
@@ -446,18 +446,18 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
             {
                 break;
             }
-            gridcellscript isthemovedestination = Grid[nexthex].GetComponent<gridcellscript>();
+            gridcellscript tocell = Grid[nexthex].GetComponent<gridcellscript>();
             gridcellscript fromcell = Grid[hexpathoption].GetComponent<gridcellscript>();
-            if (isthemovedestination.icoord1 == 0 && isthemovedestination.icoord2 == 1)
+            if (tocell.icoord1 == 0 && tocell.icoord2 == 1)
             {
-                UnityEngine.MonoBehaviour.print(">>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>TESTING THE RIGHT CELLLLLLL, TYPE:" + isthemovedestination.gridtype);
+                UnityEngine.MonoBehaviour.print(">>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>TESTING THE RIGHT CELLLLLLL, TYPE:" + tocell.gridtype);
             }
             // The height step is from-cell minus to-cell. altitudecheck turns it into a grid type,
             // and both the cell's own type and that derived type must be in FMaccessablegrids.
-            float ineedsmovetypegid = fromcell.fgridheight - isthemovedestination.fgridheight;
-            Gridtypes ichosengridvalue = combatmovescript.altitudecheck(ineedsmovetypegid, isthemovedestination.gridtype);
+            float fheightstep = fromcell.fgridheight - tocell.fgridheight;
+            Gridtypes ichosengridvalue = combatmovescript.altitudecheck(fheightstep, tocell.gridtype);
 
-            if (checkaccess(isthemovedestination.gridtype, AccessCheckTypes.ForcedMove) &&
+            if (checkaccess(tocell.gridtype, AccessCheckTypes.ForcedMove) &&
                 checkaccess(ichosengridvalue, AccessCheckTypes.ForcedMove))
             {
                 hexpathoption = nexthex;
@@ -467,10 +467,10 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
                 // While clearing (bisover false), cells already marked as FM destinations are
                 // walked through. This lets the clear pass retrace the same path the hover pass
                 // took, even though these types are not in the access list.
-                if (!bisover && (isthemovedestination.gridtype == Gridtypes.FMDestinationOpen
-                                || isthemovedestination.gridtype == Gridtypes.FMDestinationThreatened
-                                || isthemovedestination.gridtype == Gridtypes.FMDestinationcurrentlyfoeoccupied
-                                || isthemovedestination.gridtype == Gridtypes.FMDestinationcurrentlyallyoccupied))
+                if (!bisover && (tocell.gridtype == Gridtypes.FMDestinationOpen
+                                || tocell.gridtype == Gridtypes.FMDestinationThreatened
+                                || tocell.gridtype == Gridtypes.FMDestinationcurrentlyfoeoccupied
+                                || tocell.gridtype == Gridtypes.FMDestinationcurrentlyallyoccupied))
                 {
                     hexpathoption = nexthex;
                     continue;
@@ -642,14 +642,14 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
     {
         IEnumerable<Gamelogic.Grids.PointyHexPoint> neighbors = originpoint.GetNeighbors();
         Gamelogic.Grids.PointyHexPoint[] neighborsarray = neighbors.ToArray();
-        gridcellscript baseheight = Grid[originpoint].GetComponent<gridcellscript>();
+        gridcellscript origincell = Grid[originpoint].GetComponent<gridcellscript>();
         for (int i = 0; i < neighborsarray.Length; i++)
         {
             if (neighborsarray != null && Grid[neighborsarray[i]] != null)
             {
                 gridcellscript thiscell = Grid[neighborsarray[i]].GetComponent<gridcellscript>();
-                float wackies = Math.Abs(thiscell.fgridheight - baseheight.fgridheight);
-                if (wackies < 1.0f)
+                float fheightgap = Math.Abs(thiscell.fgridheight - origincell.fgridheight);
+                if (fheightgap < 1.0f)
                 {
                     gridstate(newtype, neighborsarray[i]);
                 }
@@ -721,7 +721,7 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
             {
                 // Sized to the full area. Only cells with an occupant are filled, then the array
                 // is trimmed to itargetsadded.
-                charactercombatmovement[] tempcell = new charactercombatmovement[ehexcells.Length];
+                charactercombatmovement[] temptargets = new charactercombatmovement[ehexcells.Length];
                 int itargetsadded = 0;
                 for (int i = 0; i < ehexcells.Length; i++)
                 {
@@ -729,7 +729,7 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
                     gridcellscript thegridcell = Grid[ehexcells[i]].GetComponent<gridcellscript>();
                     if (thegridcell.whosingrid != null)
                     {
-                        tempcell[itargetsadded] = thegridcell.whosingrid;
+                        temptargets[itargetsadded] = thegridcell.whosingrid;
                         itargetsadded++;
                     }
                 }
@@ -747,25 +747,25 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
                 // With no occupants in the area, no push is worked out and no preview is shown.
                 if (itargetsadded > 0)
                 {
-                    Array.Resize(ref tempcell, itargetsadded);
+                    Array.Resize(ref temptargets, itargetsadded);
 
                     // The hover checks for forced movement before calling hexFMaoe. The exit
                     // branch relies on hexFMaoe returning null instead.
                     if (combatscript.currentattack.AttackFMByStyle[0] != null || combatscript.currentbooster.AttackFMByStyle[0] != null)
                     {
-                        Gamelogic.Grids.PointyHexPoint[] tempFMhexs = hexFMaoe(icoord1, icoord2, thiscell, tempcell, bisover);
+                        Gamelogic.Grids.PointyHexPoint[] tempFMhexs = hexFMaoe(icoord1, icoord2, thiscell, temptargets, bisover);
 
                         for (int i = 0; tempFMhexs != null && i < tempFMhexs.Length; i++)
                         {
                             Grid[tempFMhexs[i]].Color = Color.magenta;
                         }
                     }
-                    combatscript.previewattack(tempcell);
+                    combatscript.previewattack(temptargets);
                 }
             }
             else
             {
-                charactercombatmovement[] tempcell = new charactercombatmovement[ehexcells.Length];
+                charactercombatmovement[] temptargets = new charactercombatmovement[ehexcells.Length];
 
                 int itargetsadded = 0;
                 for (int i = 0; i < ehexcells.Length; i++)
@@ -774,7 +774,7 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
 					Grid[ehexcells[i]].Color = combatscript.gridcolor(thisgridtype);
                     if (Grid[ehexcells[i]].GetComponent<gridcellscript>().whosingrid != null)
                     {
-                        tempcell[itargetsadded] = Grid[ehexcells[i]].GetComponent<gridcellscript>().whosingrid;
+                        temptargets[itargetsadded] = Grid[ehexcells[i]].GetComponent<gridcellscript>().whosingrid;
                         itargetsadded++;
                     }
                 }
@@ -791,9 +791,9 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
                 }
                 if (itargetsadded > 0)
                 {
-                    Array.Resize(ref tempcell, itargetsadded);
+                    Array.Resize(ref temptargets, itargetsadded);
 
-                    Gamelogic.Grids.PointyHexPoint[] tempFMhexs = hexFMaoe(icoord1, icoord2, thiscell, tempcell, bisover);
+                    Gamelogic.Grids.PointyHexPoint[] tempFMhexs = hexFMaoe(icoord1, icoord2, thiscell, temptargets, bisover);
 
                     for (int i = 0; tempFMhexs != null && i < tempFMhexs.Length; i++)
                     {
@@ -801,7 +801,7 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
                         Grid[tempFMhexs[i]].Color = combatscript.gridcolor(thisgridtype);
                     }
                     // Clears previews on the targets and on the current combatant itself.
-                    combatscript.clearattackpreviews(tempcell);
+                    combatscript.clearattackpreviews(temptargets);
                     charactercombatmovement thecombatant = combatscript.currentcombatant.GetComponent<charactercombatmovement>();
                     combatscript.clearattackpreview(thecombatant);
                 }
@@ -818,7 +818,7 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
         Gamelogic.Grids.PointyHexPoint[] ehexcells = hexaoe(icoord1, icoord2, thiscell, false);
         if (ehexcells != null)
         {
-            charactercombatmovement[] tempcell = new charactercombatmovement[ehexcells.Length];
+            charactercombatmovement[] temptargets = new charactercombatmovement[ehexcells.Length];
             gridcellscript[] tempAoEcell = new gridcellscript[ehexcells.Length];
             int itargetsadded = 0;
             for (int i = 0; i < ehexcells.Length; i++)
@@ -826,7 +826,7 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
                 tempAoEcell[i] = Grid[ehexcells[i]].GetComponent<gridcellscript>();
                 if (Grid[ehexcells[i]].GetComponent<gridcellscript>().whosingrid != null)
                 {
-                    tempcell[itargetsadded] = Grid[ehexcells[i]].GetComponent<gridcellscript>().whosingrid;
+                    temptargets[itargetsadded] = Grid[ehexcells[i]].GetComponent<gridcellscript>().whosingrid;
                     itargetsadded++;
                 }
             }
@@ -841,10 +841,10 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
                     tempAoEcell[i] = Grid[ezonecells[i]].GetComponent<gridcellscript>();
                 }
             }
-            Array.Resize(ref tempcell, itargetsadded);
+            Array.Resize(ref temptargets, itargetsadded);
 
             Gamelogic.Grids.PointyHexPoint endarrowhex = new Gamelogic.Grids.PointyHexPoint(thiscell.icoord1, thiscell.icoord2);
-            combatscript.attackgo(tempcell, Grid[endarrowhex].transform, thiscell, tempAoEcell);
+            combatscript.attackgo(temptargets, Grid[endarrowhex].transform, thiscell, tempAoEcell);
         }
     }
 
@@ -1038,8 +1038,8 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
             ichecknumberbynextgridtype--;
         }
 
-        float ineedsmovetypegid = fromcell.fgridheight - tocell.fgridheight;
-        Gridtypes ichosengridvalue = combatmovescript.altitudecheck(ineedsmovetypegid, tocell.gridtype);
+        float fheightstep = fromcell.fgridheight - tocell.fgridheight;
+        Gridtypes ichosengridvalue = combatmovescript.altitudecheck(fheightstep, tocell.gridtype);
         // Height changes adjust the count. RiseTwo adds 1; RiseThree sets it to 2; drops subtract
         // 1, 2 or 3. Example: Droptwo with a plain next step gives 1 − 2 = −1.
         if (ichosengridvalue == Gridtypes.RiseTwo)
@@ -1074,12 +1074,12 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
         Movetypes ochecktypedone;
         gridcellscript checkstepbyonecell;
 
-        bool ignoreintialaccess = false;
+        bool ignoreinitialaccess = false;
         // Each Skip step behind the point adds 1. Once the count passes iskiprange the path fails.
         // Once a non-Skip step is seen with the count still within range, it passes.
         for (int i = pathtodate.Length - 1; i >= 0; i--)
         {
-            if (ignoreintialaccess && (ichecknumberbynextgridtype <= iskiprange))
+            if (ignoreinitialaccess && (ichecknumberbynextgridtype <= iskiprange))
             {
                 return true;
             }
@@ -1110,7 +1110,7 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
 
             if (ochecktypedone != Movetypes.Skip)
             {
-                ignoreintialaccess = true;
+                ignoreinitialaccess = true;
             }
             else
             {
@@ -1241,8 +1241,8 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
             baccess1 = true;
         }
 
-        float ineedsmovetypegid = typechecker1.fgridheight - typechecker2.fgridheight;
-        Gridtypes ichosengridvalue = combatmovescript.altitudecheck(ineedsmovetypegid, typechecker2.gridtype);
+        float fheightstep = typechecker1.fgridheight - typechecker2.fgridheight;
+        Gridtypes ichosengridvalue = combatmovescript.altitudecheck(fheightstep, typechecker2.gridtype);
 
         baccess2 = checkaccess(ichosengridvalue, thischecktype);
 
@@ -1289,8 +1289,8 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
             }
         }
 
-        float ineedsmovetypegid = typechecker1.fgridheight - typechecker2.fgridheight;
-        Gridtypes ichosengridvalue = combatmovescript.altitudecheck(ineedsmovetypegid, typechecker2.gridtype);
+        float fheightstep = typechecker1.fgridheight - typechecker2.fgridheight;
+        Gridtypes ichosengridvalue = combatmovescript.altitudecheck(fheightstep, typechecker2.gridtype);
 
         if (blastcell && (ichosengridvalue == Gridtypes.Threatened || ichosengridvalue == Gridtypes.Threatenedbutlast ||
                         ((typechecker2.gridtype == Gridtypes.Door) && checkaccess(typechecker2.gridtype, thischecktype)) ||
@@ -1322,27 +1322,27 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
         int i = 0;
         bool baccess = false;
 
-        Gridtypes[] yarray;
+        Gridtypes[] allowedgrids;
         if (thischecktype == AccessCheckTypes.Move)
         {
-            yarray = combatscript.currentmove.accessablegrids;
+            allowedgrids = combatscript.currentmove.accessablegrids;
         }
         else if (thischecktype == AccessCheckTypes.ForcedMove)
         {
-            yarray = combatscript.FMaccessablegrids;
+            allowedgrids = combatscript.FMaccessablegrids;
         }
         else if (thischecktype == AccessCheckTypes.AiAttack)
         {
-            yarray = combatscript.AIAttaccessablegrids;
+            allowedgrids = combatscript.AIAttaccessablegrids;
         }
         else
         {
-            yarray = combatscript.AIsearchpathgrids;
+            allowedgrids = combatscript.AIsearchpathgrids;
         }
 
-        for (; i < yarray.Length; i++)
+        for (; i < allowedgrids.Length; i++)
         {
-            if (gridtypetocheck == yarray[i])
+            if (gridtypetocheck == allowedgrids[i])
             {
                 baccess = true;
                 break;
@@ -1570,23 +1570,23 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
         IEnumerable<Gamelogic.Grids.PointyHexPoint> targetableinaoe = algomod.GetPointsInRange
         <Gamelogic.Grids.TileCell, Gamelogic.Grids.PointyHexPoint>(Grid, cell2, CheckAIAttAccessibility
                                                                    , nopenopenope, (p, q) => 1, currentattack.irange);
-        Gamelogic.Grids.PointyHexPoint[] notworryingcellsarray = targetableinaoe.ToArray();
+        Gamelogic.Grids.PointyHexPoint[] targetableinaoearray = targetableinaoe.ToArray();
         yield return null;
         // One entry at most for each walkable cell. staynear always holds the target cell, paired
         // with each attack cell found.
         gridcellscript[] staynear = new gridcellscript[walkablecellsarray.Length];
         gridcellscript[] attackfrom = new gridcellscript[walkablecellsarray.Length];
         int iwalkablecellsarraycheck = 0;
-        int inotworryingcellsarraycheck = 0;
+        int itargetableinaoearraycheck = 0;
         int iindexmoveupdate = 0;
         for (; iwalkablecellsarraycheck < walkablecellsarray.Length; iwalkablecellsarraycheck++)
         {
             yield return null;
-            for (; inotworryingcellsarraycheck < notworryingcellsarray.Length; inotworryingcellsarraycheck++)
+            for (; itargetableinaoearraycheck < targetableinaoearray.Length; itargetableinaoearraycheck++)
             {
-                if (walkablecellsarray[iwalkablecellsarraycheck] == notworryingcellsarray[inotworryingcellsarraycheck])
+                if (walkablecellsarray[iwalkablecellsarraycheck] == targetableinaoearray[itargetableinaoearraycheck])
                 {
-                    Transform thishextransform = Grid[notworryingcellsarray[inotworryingcellsarraycheck]].transform;
+                    Transform thishextransform = Grid[targetableinaoearray[itargetableinaoearraycheck]].transform;
                     Transform atktransform2 = Grid[cell2].transform;
                     gridcellscript attackcell = thishextransform.GetComponent<gridcellscript>();
                     if (losscript.checkvisfromtransforms(thishextransform, atktransform2, false))
@@ -1597,7 +1597,7 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
                         {
                             combatscript.currentmove = currentmove;
                             IEnumerable<Gamelogic.Grids.PointyHexPoint> pathtotarget = algomod.AStar
-                            <Gamelogic.Grids.TileCell, Gamelogic.Grids.PointyHexPoint>(Grid, cell1, notworryingcellsarray[inotworryingcellsarraycheck],
+                            <Gamelogic.Grids.TileCell, Gamelogic.Grids.PointyHexPoint>(Grid, cell1, targetableinaoearray[itargetableinaoearraycheck],
                                                                                        (p, q) => p.DistanceFrom(q), CheckMoveAccessibility, checkaccessbypath, (p, q) => 1f, imovedistance);
                             if (pathtotarget != null)
                             {
@@ -1610,7 +1610,7 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
                 }
             }
             // The inner index is reset by hand, because it is declared outside both loops.
-            inotworryingcellsarraycheck = 0;
+            itargetableinaoearraycheck = 0;
         }
         yield return null;
         Array.Resize(ref attackfrom, iindexmoveupdate);
@@ -1627,19 +1627,19 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
         Gamelogic.Grids.PointyHexPoint[] ehexcells = hexAIaoe(thiscell.icoord1, thiscell.icoord2, thiscell, attackorigincell, false, thisattack);
         if (ehexcells != null)
         {
-            charactercombatmovement[] tempcell = new charactercombatmovement[ehexcells.Length];
+            charactercombatmovement[] temptargets = new charactercombatmovement[ehexcells.Length];
             int itargetsadded = 0;
             for (int i = 0; i < ehexcells.Length; i++)
             {
                 gridcellscript thegridcell = Grid[ehexcells[i]].GetComponent<gridcellscript>();
                 if (thegridcell.whosingrid != null)
                 {
-                    tempcell[itargetsadded] = thegridcell.whosingrid;
+                    temptargets[itargetsadded] = thegridcell.whosingrid;
                     itargetsadded++;
                 }
             }
-            Array.Resize(ref tempcell, itargetsadded);
-            return tempcell;
+            Array.Resize(ref temptargets, itargetsadded);
+            return temptargets;
         }
         return null;
     }
@@ -1652,7 +1652,7 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
         Gamelogic.Grids.PointyHexPoint[] ehexcells = hexAIaoe(actualtargetcell.icoord1, actualtargetcell.icoord2, actualtargetcell, attackorigincell, false, currentattack);
         if (ehexcells != null)
         {
-            charactercombatmovement[] tempcell = new charactercombatmovement[ehexcells.Length];
+            charactercombatmovement[] temptargets = new charactercombatmovement[ehexcells.Length];
             for (int i = 0; i < ehexcells.Length; i++)
             {
                 gridcellscript thegridcell = Grid[ehexcells[i]].GetComponent<gridcellscript>();
@@ -1771,26 +1771,26 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
         gridcellscript[] attackfrom = new gridcellscript[walkablecellsarray.Length];
         int[] idistances = new int[walkablecellsarray.Length];
         int iwalkablecellsarraycheck = 0;
-        int iwalkablecellsarraycheckagainest = 0;
+        int iwalkablecellsarraycheckagainst = 0;
         int iwalkableneighborcellsarraycheck = 0;
         for (; iwalkablecellsarraycheck < walkablecellsarray.Length; iwalkablecellsarraycheck++)
         {
             yield return null;
-            for (; iwalkablecellsarraycheckagainest < walkableneighborcellsarray.Length; iwalkablecellsarraycheckagainest++)
+            for (; iwalkablecellsarraycheckagainst < walkableneighborcellsarray.Length; iwalkablecellsarraycheckagainst++)
             {
-                if (walkablecellsarray[iwalkablecellsarraycheck] == walkableneighborcellsarray[iwalkablecellsarraycheckagainest])
+                if (walkablecellsarray[iwalkablecellsarraycheck] == walkableneighborcellsarray[iwalkablecellsarraycheckagainst])
                 {
                     yield return null;
                     combatscript.currentmove = currentmove1;
                     IEnumerable<Gamelogic.Grids.PointyHexPoint> pathtotarget = algomod.AStar
                     <Gamelogic.Grids.TileCell, Gamelogic.Grids.PointyHexPoint>(Grid, cell1,
-                                                                               walkableneighborcellsarray[iwalkablecellsarraycheckagainest], (p, q) => p.DistanceFrom(q), CheckAIMoveAccessibility, checkaccessbypath,
+                                                                               walkableneighborcellsarray[iwalkablecellsarraycheckagainst], (p, q) => p.DistanceFrom(q), CheckAIMoveAccessibility, checkaccessbypath,
                                                                                (p, q) => 1f, imovedistance);
                     yield return null;
                     combatscript.currentmove = currentmove2;
-                    gridcellscript secondmovecell = Grid[walkableneighborcellsarray[iwalkablecellsarraycheckagainest]].transform.GetComponent<gridcellscript>();
+                    gridcellscript secondmovecell = Grid[walkableneighborcellsarray[iwalkablecellsarraycheckagainst]].transform.GetComponent<gridcellscript>();
                     IEnumerable<Gamelogic.Grids.PointyHexPoint> pathfromcell = algomod.AStar
-                    <Gamelogic.Grids.TileCell, Gamelogic.Grids.PointyHexPoint>(Grid, walkableneighborcellsarray[iwalkablecellsarraycheckagainest],
+                    <Gamelogic.Grids.TileCell, Gamelogic.Grids.PointyHexPoint>(Grid, walkableneighborcellsarray[iwalkablecellsarraycheckagainst],
                                                                                opointtocheck, (p, q) => p.DistanceFrom(q), CheckAIwackysecondmoveaccessability, checkaccessbypath,
                                                                                (p, q) => 1f, imovedistance2);
                     Gamelogic.Grids.PointyHexPoint[] pathfromcellarray;
@@ -1836,7 +1836,7 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
                     // intermediate cell's.
                     if (pathtotarget != null)
                     {
-                        staynear[iwalkableneighborcellsarraycheck] = Grid[walkableneighborcellsarray[iwalkablecellsarraycheckagainest]].transform.GetComponent<gridcellscript>();
+                        staynear[iwalkableneighborcellsarraycheck] = Grid[walkableneighborcellsarray[iwalkablecellsarraycheckagainst]].transform.GetComponent<gridcellscript>();
                     }
                     else
                     {
@@ -1850,7 +1850,7 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
                     else
                     {
                         attackfrom[iwalkableneighborcellsarraycheck] = null;
-                        idistances[iwalkableneighborcellsarraycheck] = walkableneighborcellsarray[iwalkablecellsarraycheckagainest].DistanceFrom(cell2);
+                        idistances[iwalkableneighborcellsarraycheck] = walkableneighborcellsarray[iwalkablecellsarraycheckagainst].DistanceFrom(cell2);
                     }
                     if (pathtotarget != null)
                     {
@@ -1858,7 +1858,7 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
                     }
                 }
             }
-            iwalkablecellsarraycheckagainest = 0;
+            iwalkablecellsarraycheckagainst = 0;
         }
         yield return null;
         Array.Resize(ref staynear, iwalkableneighborcellsarraycheck);
@@ -1897,25 +1897,25 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
         gridcellscript[] attackfrom = new gridcellscript[walkablecellsarray.Length];
         int[] idistances = new int[walkablecellsarray.Length];
         int iwalkablecellsarraycheck = 0;
-        int iwalkablecellsarraycheckagainest = 0;
+        int iwalkablecellsarraycheckagainst = 0;
         int iwalkableneighborcellsarraycheck = 0;
         for (; iwalkablecellsarraycheck < walkablecellsarray.Length; iwalkablecellsarraycheck++)
         {
-            for (; iwalkablecellsarraycheckagainest < walkableneighborcellsarray.Length; iwalkablecellsarraycheckagainest++)
+            for (; iwalkablecellsarraycheckagainst < walkableneighborcellsarray.Length; iwalkablecellsarraycheckagainst++)
             {
-                if (walkablecellsarray[iwalkablecellsarraycheck] == walkableneighborcellsarray[iwalkablecellsarraycheckagainest])
+                if (walkablecellsarray[iwalkablecellsarraycheck] == walkableneighborcellsarray[iwalkablecellsarraycheckagainst])
                 {
                     yield return null;
                     combatscript.currentmove = currentmove1;
                     IEnumerable<Gamelogic.Grids.PointyHexPoint> pathtotarget = algomod.AStar
                     <Gamelogic.Grids.TileCell, Gamelogic.Grids.PointyHexPoint>(Grid, cell1,
-                                                                               walkableneighborcellsarray[iwalkablecellsarraycheckagainest], (p, q) => p.DistanceFrom(q), CheckAIMoveAccessibility, checkaccessbypath,
+                                                                               walkableneighborcellsarray[iwalkablecellsarraycheckagainst], (p, q) => p.DistanceFrom(q), CheckAIMoveAccessibility, checkaccessbypath,
                                                                                (p, q) => 1f, imovedistance);
                     yield return null;
                     combatscript.currentmove = currentmove2;
-                    gridcellscript secondmovecell = Grid[walkableneighborcellsarray[iwalkablecellsarraycheckagainest]].transform.GetComponent<gridcellscript>();
+                    gridcellscript secondmovecell = Grid[walkableneighborcellsarray[iwalkablecellsarraycheckagainst]].transform.GetComponent<gridcellscript>();
                     IEnumerable<Gamelogic.Grids.PointyHexPoint> pathfromcell = algomod.AStar
-                    <Gamelogic.Grids.TileCell, Gamelogic.Grids.PointyHexPoint>(Grid, walkableneighborcellsarray[iwalkablecellsarraycheckagainest],
+                    <Gamelogic.Grids.TileCell, Gamelogic.Grids.PointyHexPoint>(Grid, walkableneighborcellsarray[iwalkablecellsarraycheckagainst],
                                                                                cell2, (p, q) => p.DistanceFrom(q), CheckAIwackysecondmoveaccessability, checkaccessbypath,
                                                                                (p, q) => 1f, imovedistance2);
                     Gamelogic.Grids.PointyHexPoint[] pathfromcellarray;
@@ -1954,7 +1954,7 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
                     }
                     if (pathtotarget != null)
                     {
-                        staynear[iwalkableneighborcellsarraycheck] = Grid[walkableneighborcellsarray[iwalkablecellsarraycheckagainest]].transform.GetComponent<gridcellscript>();
+                        staynear[iwalkableneighborcellsarraycheck] = Grid[walkableneighborcellsarray[iwalkablecellsarraycheckagainst]].transform.GetComponent<gridcellscript>();
                     }
                     else
                     {
@@ -1968,7 +1968,7 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
                     else
                     {
                         attackfrom[iwalkableneighborcellsarraycheck] = null;
-                        idistances[iwalkableneighborcellsarraycheck] = walkableneighborcellsarray[iwalkablecellsarraycheckagainest].DistanceFrom(cell2);
+                        idistances[iwalkableneighborcellsarraycheck] = walkableneighborcellsarray[iwalkablecellsarraycheckagainst].DistanceFrom(cell2);
                     }
                     if (pathtotarget != null)
                     {
@@ -1976,7 +1976,7 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
                     }
                 }
             }
-            iwalkablecellsarraycheckagainest = 0;
+            iwalkablecellsarraycheckagainst = 0;
         }
         yield return null;
         Array.Resize(ref staynear, iwalkableneighborcellsarraycheck);
@@ -2071,8 +2071,8 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
     /// </summary>
     public int foesadjacent(gridcellscript celltocheck)
     {
-        Gamelogic.Grids.PointyHexPoint thesurroundingbox = new Gamelogic.Grids.PointyHexPoint(celltocheck.icoord1, celltocheck.icoord2);
-        IEnumerable<Gamelogic.Grids.PointyHexPoint> neighbors = Grid.GetAllNeighbors(thesurroundingbox);
+        Gamelogic.Grids.PointyHexPoint thepoint = new Gamelogic.Grids.PointyHexPoint(celltocheck.icoord1, celltocheck.icoord2);
+        IEnumerable<Gamelogic.Grids.PointyHexPoint> neighbors = Grid.GetAllNeighbors(thepoint);
         Gamelogic.Grids.PointyHexPoint[] neighborsarray = neighbors.ToArray();
         int i = 0;
         int itotal = 0;
@@ -2100,8 +2100,8 @@ public class combatgridmain : GridBehaviour<PointyHexPoint>
         {
             return true;
         }
-        float ineedsmovetypegid = meleetargetcell.fgridheight - meleeattackercell.fgridheight;
-        Gridtypes ichosengridvalue = combatmovescript.altitudecheck(ineedsmovetypegid, meleeattackercell.gridtype);
+        float fheightstep = meleetargetcell.fgridheight - meleeattackercell.fgridheight;
+        Gridtypes ichosengridvalue = combatmovescript.altitudecheck(fheightstep, meleeattackercell.gridtype);
         if (ichosengridvalue == meleeattackercell.gridtype)
         {
             return true;
