@@ -127,7 +127,7 @@ public static class CombatScene
 		walkscript.opcs[0] = aldric;	// the party fills the walkmaster's five slots from the front
 		walkscript.opcs[1] = mira;
 		walkscript.opcbuttons = new GameObject[2];
-		for (int i = 0; i < 2; i++)
+		for (int i = 0; i < walkscript.opcbuttons.Length; i++)
 		{
 			GameObject button = Make("PC Button " + (i + 1), u1.transform);
 			button.SetActive(false);
@@ -157,10 +157,10 @@ public static class CombatScene
 		gui.npcdesc = Label("NPC Description", ui);
 		gui.npcattack1 = Label("NPC Box 1", ui);
 		gui.npcattack2 = Label("NPC Box 2", ui);
-		for (int i = 0; i < 5; i++) master.pcbanes[i] = BaneIcon("PC Bane " + i, ui, gui, true);
-		for (int i = 0; i < 5; i++) master.npcbanes[i] = BaneIcon("NPC Bane " + i, ui, gui, false);
-		for (int i = 0; i < 6; i++) master.tattackbuttons[i] = CombatButton("Attack " + (i + 1), ui, Buttontypes.Attack, i, 1);
-		for (int i = 0; i < 6; i++) master.tboosterbuttons[i] = CombatButton("Booster " + (i + 1), ui, Buttontypes.Booster, i, 2);
+		for (int i = 0; i < master.pcbanes.Length; i++) master.pcbanes[i] = BaneIcon("PC Bane " + i, ui, gui, true);
+		for (int i = 0; i < master.npcbanes.Length; i++) master.npcbanes[i] = BaneIcon("NPC Bane " + i, ui, gui, false);
+		for (int i = 0; i < master.tattackbuttons.Length; i++) master.tattackbuttons[i] = CombatButton("Attack " + (i + 1), ui, Buttontypes.Attack, i, 1);
+		for (int i = 0; i < master.tboosterbuttons.Length; i++) master.tboosterbuttons[i] = CombatButton("Booster " + (i + 1), ui, Buttontypes.Booster, i, 2);
 		master.toverbutton = CombatButton("Over Button", ui, Buttontypes.Phaseover, 0, 0);
 		master.tattackfirstbutton = CombatButton("First Button", ui, Buttontypes.AttackFirst, 0, 0);
 		GameObject gameover = Make("Game Over", ui);

@@ -34,7 +34,7 @@ public static class UiScene
 		commands.changebg = Make("Command Background", panel.transform);
 		commands.changebg.SetActive(false);
 		GameObject[] buttons = new GameObject[3], labels = new GameObject[3];
-		for (int i = 0; i < 3; i++)
+		for (int i = 0; i < buttons.Length; i++)
 		{
 			buttons[i] = Make("Command " + (i + 1), ui);
 			buttons[i].AddComponent<clickboop>().target = panel;
