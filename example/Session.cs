@@ -162,10 +162,10 @@ public class Session
 		foreach (Component c in go.GetComponents<Component>())
 		{
 			if (c is UILabel l) sb.Append(" label=\"" + l.text + "\"");
-			else if (c is UITexture x) sb.Append(" texture=" + (x.mainTexture ? x.mainTexture.name : "none"));
+			else if (c is UITexture tex) sb.Append(" texture=" + (tex.mainTexture ? tex.mainTexture.name : "none"));
 			else if (c is UISprite s) sb.Append(" sprite=" + s.spriteName);
 			else if (c is UIProgressBar p) sb.Append(" value=" + p.value.ToString("0.##", CultureInfo.InvariantCulture));
-			else if (c is UIToggle g) sb.Append(" toggle=" + (g.value ? "on" : "off"));
+			else if (c is UIToggle toggle) sb.Append(" toggle=" + (toggle.value ? "on" : "off"));
 			else if (c is Gamelogic.Grids.TileCell cell) sb.Append(" colour=" + ColourName(cell.Color));
 			else if (c is Collider col && !col.enabled) sb.Append(" collider=off");
 			else if (c is Renderer r && !r.enabled) sb.Append(" renderer=off");
