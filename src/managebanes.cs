@@ -6,9 +6,6 @@ using UnityEngine;
 /// </summary>
 public class managebanes : MonoBehaviour {
 	
-	public managebanes(){
-	}
-
 	public void checkbane(banedata banetocheck, GameObject ochar){//checks to see if this bane counters, negates, replaces, enhances, or is worthless
 		characterbasesheet targetsheet = ochar.GetComponent<characterbasesheet>();// will be replacedby new bane
 		banedata newbane = banetocheck;

@@ -7,11 +7,6 @@ public class managecombatbanes: managebanes
 {
 	private combatmaster combatscript;
 
-	public managecombatbanes()
-	{
-		
-	}
-
 	private void Awake()
 	{
 		combatscript=gameObject.GetComponent<combatmaster>();

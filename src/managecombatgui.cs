@@ -16,11 +16,6 @@ public class managecombatgui : MonoBehaviour {
 	public UITexture pcportrait;
 	public UITexture npcportrait;
 
-	public managecombatgui()
-	{
-		
-	}
-	
 	private void Start() 
 	{
 		combatscript=gameObject.GetComponent<combatmaster>();
