@@ -26,7 +26,7 @@ public class managebanes : MonoBehaviour {
 			}
 			for (int j=0;j<6  && !banerenewed && !banecountered ;j++)
 			{//check post to see if this bane or a bane like it is present
-				if((targetsheet.banelist[i]) && targetsheet.banelist[i]==banetocheck.powerupbanes[j])
+				if(targetsheet.banelist[i] && targetsheet.banelist[i]==banetocheck.powerupbanes[j])
 				{
 					// Only the first upgrade match is used, so with several matching slots the
 					// lowest index wins.
