@@ -122,7 +122,7 @@ public class combatmaster : MonoBehaviour {
 	
 	private Buttontypes lastspecialbuttonpressed;
 	
-	private bool bsecondationbeingtaken;	// To keep track of how many actions a player has used up on a turn, attack and move, or two moves
+	private bool bsecondactionbeingtaken;	// To keep track of how many actions a player has used up on a turn, attack and move, or two moves
 	
 	private PcActionTypes currentpcactiontype = PcActionTypes.None;
 	
@@ -348,7 +348,7 @@ public class combatmaster : MonoBehaviour {
 		currentcombatant.bisthreatened = false;
 
 		bnpcsecondmovedone = false;
-		bsecondationbeingtaken = false;
+		bsecondactionbeingtaken = false;
 
 		clearcombatbuttons();
 		
@@ -421,13 +421,13 @@ public class combatmaster : MonoBehaviour {
 		charactercombatmovement thismover = walkmaster.oactivemover.GetComponent<charactercombatmovement>();
 		thismover.newhomegrid();
 		
-		Gridtypes thismovescript = thismover.homegrid.gridtype;
+		Gridtypes thisgridtype = thismover.homegrid.gridtype;
 		
 		// A mover standing on a threatened hex is stopped unless its move lists Threatened among
 		// its accessable grids. currentmove must be set here or this loop fails.
-		if(thismovescript == Gridtypes.ActorThreatened ||
-			thismovescript == Gridtypes.Threatened ||
-			thismovescript == Gridtypes.Threatenedbutlast) {
+		if(thisgridtype == Gridtypes.ActorThreatened ||
+			thisgridtype == Gridtypes.Threatened ||
+			thisgridtype == Gridtypes.Threatenedbutlast) {
 			
 			int i = 0;
 			bool bstopnow = true;
@@ -464,11 +464,11 @@ public class combatmaster : MonoBehaviour {
 	
 	public void pcmoveisover () {	// Send event in FSM for char's first/second movement done
 		bcontrolson = false;	// Turn off combatbutton clicks until setup for next move is done
-		// The first finished action flips bsecondationbeingtaken and reports a move, while the
+		// The first finished action flips bsecondactionbeingtaken and reports a move, while the
 		// second reports that both actions are done. The flag is reset each turn in
 		// turnstartcleanup.
-		if (!bsecondationbeingtaken) {
-			bsecondationbeingtaken = true;
+		if (!bsecondactionbeingtaken) {
+			bsecondactionbeingtaken = true;
 			if (currentpcactiontype == PcActionTypes.Bonusmove)
 			{
 				combatmasterFSM.Fsm.Event("PC Bonus Move Complete");
@@ -658,12 +658,12 @@ public class combatmaster : MonoBehaviour {
 		}
 	}
 	
-	public void previewbane(charactercombatsheet thistarget, banedata banetoinflct) {	// If someone gets stuck with a bane, let the player know
+	public void previewbane(charactercombatsheet thistarget, banedata banetoinflict) {	// If someone gets stuck with a bane, let the player know
 		if (thistarget == currentcombatant) {
-			sattackerhitpreview += "Suffers " + banetoinflct.sbanename + " \n ";
+			sattackerhitpreview += "Suffers " + banetoinflict.sbanename + " \n ";
 		}
 		else {
-			sattackpreview += "Suffers " + banetoinflct.sbanename + " \n ";
+			sattackpreview += "Suffers " + banetoinflict.sbanename + " \n ";
 		}
 	}
 	
@@ -695,12 +695,12 @@ public class combatmaster : MonoBehaviour {
 
 	
 	public void setattackpreview (charactercombatsheet thistarget) {	// Set the GUI label's text to what we've figured out, which makes it visible to player
-		UILabel lblatttackpre = thistarget.preview;
+		UILabel lblattackpre = thistarget.preview;
 		if (thistarget == currentcombatant) {
-			lblatttackpre.text = sattackerhitpreview;
+			lblattackpre.text = sattackerhitpreview;
 		}
 		else {
-			lblatttackpre.text = sattackpreview;
+			lblattackpre.text = sattackpreview;
 		}
 		
 		bisnewpreview = true;
@@ -714,8 +714,8 @@ public class combatmaster : MonoBehaviour {
 	}
 	
 	public void clearattackpreview (charactercombatmovement target) {	// Clear the preview for just one damage bubble, so the player doesn't get undue info about a target
-		UILabel lblatttackpre = target.GetComponent<charactercombatsheet>().preview;
-		lblatttackpre.text = "";
+		UILabel lblattackpre = target.GetComponent<charactercombatsheet>().preview;
+		lblattackpre.text = "";
 	}
 	
 	public void attackgo (charactercombatmovement[] targets, Transform tattacktargetpoint, gridcellscript attacktargetcell, gridcellscript[] zoneaoecells) {	// once target is confirmed, begin the actual power
@@ -1148,7 +1148,7 @@ public class combatmaster : MonoBehaviour {
 		if(walkmaster.oactivemover.tag == "PC") {	// If a pc just got done attacking...
 			// A dead attacker or one on its second action ends the turn. A bonus move is offered
 			// only when the attack or booster has one and an action is left.
-			if (bsecondationbeingtaken || currentcombatant.bisdead) {	// ...and they're out of action, or are dead (which is wasted in the current d&d implimentation; will have to either loose ability to move once you hit
+			if (bsecondactionbeingtaken || currentcombatant.bisdead) {	// ...and they're out of action, or are dead (which is wasted in the current d&d implimentation; will have to either loose ability to move once you hit
 				currentpcactiontype = PcActionTypes.None;				// 0 (might be a bad idea because of the current system, one bad roll and monks are useless), or we have different FSM events for a monk's move go fishing...
 				combatmasterFSM.Fsm.Event("Second Action Done");		// I don't know, it'll take time)...go back to decimation to move on to the next guy
 			}
@@ -1158,7 +1158,7 @@ public class combatmaster : MonoBehaviour {
 				combatmasterFSM.Fsm.Event("PC Bonus Move");
 			}
 			else {
-				bsecondationbeingtaken = true;	// Else go back to decimation
+				bsecondactionbeingtaken = true;	// Else go back to decimation
 				combatmasterFSM.Fsm.Event("PC Attack Complete");
 			}
 		}
@@ -1230,7 +1230,7 @@ public class combatmaster : MonoBehaviour {
 
                 // Attack First is offered to melee attackers only before any action is used and
                 // before a move is locked in.
-                if (currentcombatant.FoeType == FoeTypes.HumanoidAttackerMelee && !bsecondationbeingtaken && lockedinmove == null) {
+                if (currentcombatant.FoeType == FoeTypes.HumanoidAttackerMelee && !bsecondactionbeingtaken && lockedinmove == null) {
 				    tattackfirstbutton.gameObject.SetActive(true);	// setup the button to tell it they're attacking first, if they have yet to make a second action
 				    combatbutton attackfirstlabel = tattackfirstbutton.GetComponent<combatbutton>();
 				    attackfirstlabel.label.text = "Attack First";
@@ -1299,7 +1299,7 @@ public class combatmaster : MonoBehaviour {
 				lockedinbooster = null;
             // Melee attackers who haven't acted yet may move first; everyone else is offered an
             // extra move in place of the attack.
-            if (currentcombatant.FoeType == FoeTypes.HumanoidAttackerMelee && !bsecondationbeingtaken) {	// If they haven't moved yet, give them the option to move first
+            if (currentcombatant.FoeType == FoeTypes.HumanoidAttackerMelee && !bsecondactionbeingtaken) {	// If they haven't moved yet, give them the option to move first
 				tattackfirstbutton.gameObject.SetActive(true);
 				combatbutton attackfirstlabel = tattackfirstbutton.GetComponent<combatbutton>();
 				attackfirstlabel.label.text = "Move First";
