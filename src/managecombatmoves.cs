@@ -38,7 +38,7 @@ public class managecombatmoves : MonoBehaviour {
 		// 1 gives 2.5, which is Droptwo.
 		Gridtypes thisgridtype = nextgrid.gridtype;
 		combatmove thismove = combatscript.currentmove;
-		int ipauseswitch = 0;
+		int igridindex = 0;
 		
 		if(currentgrid.fgridheight - nextgrid.fgridheight >= 1 && currentgrid.fgridheight - nextgrid.fgridheight < 2){ //drop 1
 			thisgridtype = Gridtypes.Dropone;
@@ -66,13 +66,13 @@ public class managecombatmoves : MonoBehaviour {
 		
 		// The first matching entry wins. If MoveTypesByGrid or AnimByGridType is too short for
 		// that index, only that output keeps its fallback.
-		for(ipauseswitch = 0; ipauseswitch < thismove.accessablegrids.Length; ipauseswitch++){
-			if(thisgridtype == thismove.accessablegrids[ipauseswitch]){
-				if(thismove.MoveTypesByGrid.Length > ipauseswitch){
-					thismovetype = thismove.MoveTypesByGrid[ipauseswitch];
+		for(igridindex = 0; igridindex < thismove.accessablegrids.Length; igridindex++){
+			if(thisgridtype == thismove.accessablegrids[igridindex]){
+				if(thismove.MoveTypesByGrid.Length > igridindex){
+					thismovetype = thismove.MoveTypesByGrid[igridindex];
 				}
-				if(thismove.AnimByGridType.Length > ipauseswitch){
-					itransitioncode = thismove.AnimByGridType[ipauseswitch];
+				if(thismove.AnimByGridType.Length > igridindex){
+					itransitioncode = thismove.AnimByGridType[igridindex];
 				}
 				break;
 			}
@@ -85,15 +85,15 @@ public class managecombatmoves : MonoBehaviour {
 		Gridtypes thisgridtype = nextgrid.gridtype;
 		combatmove thismove = combatscript.currentmove;
 		Movetypes thismovetype = Movetypes.Run;
-		int ipauseswitch;
+		int igridindex;
 		
 		
 		// There is no break, so the last matching entry decides. With no match the result stays
 		// Run, which counts as passable, and only Stop blocks.
-		for(ipauseswitch = 0; ipauseswitch < thismove.accessablegrids.Length; ipauseswitch++){
-			if(thisgridtype == thismove.accessablegrids[ipauseswitch]){
-				if(thismove.MoveTypesByGrid.Length > ipauseswitch){
-					thismovetype = thismove.MoveTypesByGrid[ipauseswitch];
+		for(igridindex = 0; igridindex < thismove.accessablegrids.Length; igridindex++){
+			if(thisgridtype == thismove.accessablegrids[igridindex]){
+				if(thismove.MoveTypesByGrid.Length > igridindex){
+					thismovetype = thismove.MoveTypesByGrid[igridindex];
 				}
 			}
 		}
