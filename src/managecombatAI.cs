@@ -38,11 +38,6 @@ public class managecombatAI:MonoBehaviour
 
 	private bool bfinalpass=false;
 
-	public managecombatAI()
-	{
-		
-	}
-
 	private void Start()
 	{
 		combatscript=gameObject.GetComponent<combatmaster>();
