@@ -80,8 +80,8 @@ public class fowcallbacksmod : MonoBehaviour {
 	/// </summary>
 	bool blocklos(int xloc, int zloc){
 		//this determines whether the tile blocks los or not
-		float fx=((float)xloc)*thismanager.WorldUnitsPerTileSide+thismanager.WorldMin.x;
-		float fz=((float)zloc)*thismanager.WorldUnitsPerTileSide+thismanager.WorldMin.z;
+		float fx=xloc*thismanager.WorldUnitsPerTileSide+thismanager.WorldMin.x;
+		float fz=zloc*thismanager.WorldUnitsPerTileSide+thismanager.WorldMin.z;
 		Vector3 aboveloc=new Vector3(fx, 0, fz);
 		for(int i1=0;i1<blockers.Length; i1++){
 			// Matching the blocker's height makes only the x and z of the bounds decide the test.
@@ -108,8 +108,8 @@ public class fowcallbacksmod : MonoBehaviour {
 					continue;
 				}
 				if(bblockslos[adjustx+i1,adjustz+i2]==true){
-					float fx=((float)adjustx+i1)*thismanager.WorldUnitsPerTileSide+thismanager.WorldMin.x;
-					float fz=((float)adjustz+i2)*thismanager.WorldUnitsPerTileSide+thismanager.WorldMin.z;
+					float fx=(adjustx+i1)*thismanager.WorldUnitsPerTileSide+thismanager.WorldMin.x;
+					float fz=(adjustz+i2)*thismanager.WorldUnitsPerTileSide+thismanager.WorldMin.z;
 					Vector3 abovething=new Vector3(fx, gridtoclear.transform.position.y, fz);
 					// A blocking tile whose point lies inside this cell's collider stops blocking,
 					// and the cell is retagged "Grid".
