@@ -104,17 +104,17 @@ public class ShortestPathGraphSearch<State, Action>
 		return new SearchNode<State, Action>(node, node.g + actualCost, node.g + actualCost + heuristicCost, child, action);
 	}
 	
-	private List<Action> BuildSolution(SearchNode<State,Action> seachNode)
+	private List<Action> BuildSolution(SearchNode<State,Action> searchNode)
 	{
 		var plan = new List<Action>();
 		
-		while(seachNode != null)
+		while(searchNode != null)
 		{
 			// Any step whose action equals default(Action) is left out of the plan, not just the
 			// root's.
-			if(seachNode.action != null && !seachNode.action.Equals(default(Action)))					
-				plan.Insert(0, seachNode.action);
-			seachNode = seachNode.parent;
+			if(searchNode.action != null && !searchNode.action.Equals(default(Action)))					
+				plan.Insert(0, searchNode.action);
+			searchNode = searchNode.parent;
 		}
 		
 		return plan;
