@@ -122,17 +122,17 @@ public class fowcallbacksmod : MonoBehaviour {
 		}
 	}
 	
-	public bool checkvisfromtransforms(Transform tfrom, Transform tto, bool bcheckvisbility){
+	public bool checkvisfromtransforms(Transform tfrom, Transform tto, bool bcheckvisibility){
 		// When asked, a target on a tile that is not currently visible fails at once, before any
 		// line test.
-		if(bcheckvisbility==true && thismanager.GetTileFromWorldPosition(tto.position).IsVisible==false){
+		if(bcheckvisibility==true && thismanager.GetTileFromWorldPosition(tto.position).IsVisible==false){
 			return false;
 		}
-		int i1, i2;
-		thismanager.GetTileCoordinatesFromWorldPosition(tfrom.position, out i1, out i2);
-		int i3, i4;
-		thismanager.GetTileCoordinatesFromWorldPosition(tto.position, out i3, out i4);
-		return CheckTileLOS(i1,i2,i3,i4);
+		int ifromx, ifromz;
+		thismanager.GetTileCoordinatesFromWorldPosition(tfrom.position, out ifromx, out ifromz);
+		int itox, itoz;
+		thismanager.GetTileCoordinatesFromWorldPosition(tto.position, out itox, out itoz);
+		return CheckTileLOS(ifromx,ifromz,itox,itoz);
 	}
 	
 	/// <summary>
@@ -149,15 +149,15 @@ public class fowcallbacksmod : MonoBehaviour {
 		int[,] pointstocheck=new int[2,steps+1];
 		//step is but one less than actual step, need +1 to take into account start place
 		while (counter<=steps){
-			float fraceleceted;
+			float ffraction;
 			// Same tile gives steps 0 and a single point, avoiding a divide by zero.
 			if (steps == 0)
-				fraceleceted=0.0f;
+				ffraction=0.0f;
 			else
-				fraceleceted=(float)counter / steps;
+				ffraction=(float)counter / steps;
 			//basically lerp whatever bigger number is by amount 
-			float lerpedTileX = Mathf.Lerp(fromTileX, toTileX, fraceleceted);
-			float lerpedTileZ = Mathf.Lerp(fromTileZ, toTileZ, fraceleceted);
+			float lerpedTileX = Mathf.Lerp(fromTileX, toTileX, ffraction);
+			float lerpedTileZ = Mathf.Lerp(fromTileZ, toTileZ, ffraction);
 			pointstocheck[0, counter]=(int)Math.Round(lerpedTileX);
 			pointstocheck[1, counter]=(int)Math.Round(lerpedTileZ);
 			counter++;
