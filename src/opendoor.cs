@@ -16,12 +16,12 @@ public class opendoor : MonoBehaviour {
 	public void gatego(Transform topener){
 		thisgrid.maingridscript.losscript.changeblocklos(thisgrid);
 		// Heights are zeroed so that only horizontal direction affects the swing.
-		Vector3 vdoorpos = topener.position;
+		Vector3 vopenerpos = topener.position;
+		vopenerpos.y = 0.0f;
+		Vector3 vdoorpos = thisdoor.position;
 		vdoorpos.y = 0.0f;
-		Vector3 vtargetpos = thisdoor.position;
-		vtargetpos.y = 0.0f;
 		
-		Vector3 velocityvec = vdoorpos - vtargetpos;
+		Vector3 velocityvec = vopenerpos - vdoorpos;
 		
 		// Faces from the door toward the opener. If this is more than 90 degrees off the door's
 		// current rotation, the gate swings out. Example: an opener straight ahead along the
