@@ -14,12 +14,12 @@ public class barkscript : MonoBehaviour {
         if (!bbarkonceperentry || bdidntbarkyet)
         {
             // Expects a barkmaster on the parent object.
-            barkmaster barkscript = gameObject.transform.parent.GetComponent<barkmaster>();
+            barkmaster masterscript = gameObject.transform.parent.GetComponent<barkmaster>();
             // Set even when the once-per-entry gate is off; the timer only matters when it is on.
             bdidntbarkyet = false;
             StartCoroutine(barkwait());
             print("BARKING NOW TRIGGERED BY: " + other.name);
-            barkscript.bark(ibarks, other.transform);
+            masterscript.bark(ibarks, other.transform);
         }
 
     }
