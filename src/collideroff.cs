@@ -28,39 +28,28 @@ public collideroff()
 
 public override void OnStateEnter(Animator animator,AnimatorStateInfo stateInfo,int layerIndex)
 {
-#line 14
 // Arms the turn-off step once for each entry into the state.
 bgo = true;
-#line 16
 // The character acted on is the move manager's moving character, not this animator's own object.
 movemanager = (animator.gameObject).GetComponent<charactercombatmovement>().combatmovescript;
 }
 
 public override void OnStateUpdate(Animator animator,AnimatorStateInfo stateInfo,int layerIndex)
 {
-#line 20
 // Fires once when normalized time reaches fturnofftime, e.g. 0.2 of the clip.
 if(bgo == true && stateInfo.normalizedTime >= fturnofftime)
 {
-#line 22
 (movemanager.movingchar).GetComponent<Rigidbody>().useGravity = bgravity;
-#line 23
 (movemanager.movingchar).GetComponent<Collider>().enabled = false;
-#line 24
 (movemanager.movingchar).GetComponentInChildren<Renderer>().enabled = bvisible;
-#line 25
 bgo = false;
 }
-#line 27
 // Runs on every update from fturnontime onward, so fturnontime should be no earlier than
 // fturnofftime.
 if(bgo == false && stateInfo.normalizedTime >= fturnontime)
 {
-#line 29
 (movemanager.movingchar).GetComponent<Rigidbody>().useGravity = true;
-#line 30
 (movemanager.movingchar).GetComponent<Collider>().enabled = true;
-#line 31
 (movemanager.movingchar).GetComponentInChildren<Renderer>().enabled = true;
 }
 }

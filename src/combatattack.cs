@@ -55,73 +55,55 @@ public combatattack()
 public attacksfx findsfxbystyle(FightingStyles attackerstyle)
 {
 {
-#line 6
 int i = 0;
-#line 6
 int iDESTMAX = attackstyles.Length;
-#line 6
 for(; i < iDESTMAX; i++)
 {
-#line 8
 if(attackerstyle == attackstyles[i])
 {
-#line 10
 return AttackSfxByStyle[i];
 }
 }
 }
-#line 14
 return AttackSfxByStyle[0];
 }
 
 public attackforcedmovement findFMSFXbystyle(FightingStyles attackerstyle,bool bisprimarytarget)
 {
 {
-#line 19
 int i = 0;
-#line 19
 int iDESTMAX = AttackFMByStyle.Length;
-#line 19
 // Loops over AttackFMByStyle's length but indexes attackstyles, so both arrays need at least that
 // many entries.
 for(; i < iDESTMAX; i++)
 {
-#line 21
 if(attackerstyle == attackstyles[i])
 {
-#line 23
 if(bisprimarytarget == true)
 {
-#line 25
 return AttackFMByStyle[i];
 }
 else
 {
-#line 28
 return SecondaryAttackFMByStyle[i];
 }
 }
 }
 }
-#line 36
 // The fallback applies only to a primary target; a secondary target with no style match gets null.
 if(AttackFMByStyle.Length > 0 && AttackFMByStyle[0] != null && bisprimarytarget == true)
 {
-#line 38
 if(bisprimarytarget == true)
 {
-#line 40
 return AttackFMByStyle[0];
 }
 else
 {
-#line 43
 return SecondaryAttackFMByStyle[0];
 }
 }
 else
 {
-#line 48
 return null;
 }
 }

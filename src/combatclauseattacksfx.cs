@@ -15,9 +15,7 @@ public combatclauseattacksfx()
 /// </summary>
 public override void fireclause(charactercombatsheet target,charactercombatsheet attacker,Combatphase currentphase,ClauseTypes type)
 {
-#line 9
 Instantiate(oparticle,(attacker.transform).position,(attacker.transform).rotation);
-#line 11
 print("SUCCESS! THE CLAUSE SUBTYPE combatclauseattacksfx HAS FIRED!");
 }
 }

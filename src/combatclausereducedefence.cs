@@ -15,17 +15,13 @@ public combatclausereducedefence()
 
 public override void fireclause(charactercombatsheet target,charactercombatsheet attacker,Combatphase currentphase,ClauseTypes type)
 {
-#line 9
 if(type == ClauseTypes.AddBane)
 {
-#line 11
 target.moddefence(idefencepenalty);
 }
 
-#line 14
 if(type == ClauseTypes.RemoveBane)
 {
-#line 16
 target.moddefence(-(idefencepenalty));
 }
 }
