@@ -8,10 +8,6 @@ using System;
 /// </summary>
 public class aoebursttargetranged : combataoe
 {
-		public aoebursttargetranged ()
-		{
-		}
-		
 		public override PointyHexPoint[] aoe (combatgridmain thisgrid, int irange, PointyHexPoint attacker, PointyHexPoint target, bool baseaoerangetype, bool bboosted)
 		{
 				int count = 0;

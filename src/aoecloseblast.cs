@@ -7,10 +7,6 @@ using Gamelogic.Grids;
 /// </summary>
 public class aoecloseblast : combataoe {
 
-	public aoecloseblast ()
-	{
-	}
-
 	public override PointyHexPoint[] aoe (combatgridmain thisgrid, int irange, PointyHexPoint attacker, PointyHexPoint target, bool baseaoerangetype, bool bboosted) 
 	{
 			int count = 0;

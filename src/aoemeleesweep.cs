@@ -3,10 +3,6 @@ using Gamelogic.Grids;
 
 public class aoemeleesweep : combataoe
 {
-	public aoemeleesweep ()
-	{
-	}
-	
 	public override PointyHexPoint[] aoe (combatgridmain thisgrid, int irange, PointyHexPoint attacker, PointyHexPoint target, bool baseaoerangetype, bool bboosted)
 	{
 		// The result is the target and the two attacker neighbours beside it, none of them

@@ -3,10 +3,6 @@ using Gamelogic.Grids;
 
 public class aoeonetargetmelee : combataoe {
 	
-	public aoeonetargetmelee ()
-	{
-	}
-	
 	/// <summary>
 	/// The hit is always the target cell alone, with no grid check.
 	/// </summary>

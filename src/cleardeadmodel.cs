@@ -8,10 +8,6 @@ using UnityEngine;
 public class cleardeadmodel:StateMachineBehaviour
 {
 
-public cleardeadmodel()
-{
-}
-
 public override void OnStateEnter(Animator animator,AnimatorStateInfo stateInfo,int layerIndex)
 {
 Transform oparent = animator.transform;

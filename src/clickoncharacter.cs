@@ -10,10 +10,6 @@ private walkmaster walkscript;
 
 private bool bispc;
 
-public clickoncharacter()
-{
-}
-
 private void Awake()
 {
 // Requires an object named U1 carrying walkmaster in the scene, or Awake throws.

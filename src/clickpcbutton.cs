@@ -10,10 +10,6 @@ public GameObject opc;
 
 private walkmaster walkscript;
 
-public clickpcbutton()
-{
-}
-
 private void Start()
 {
 walkscript = ocontrol.GetComponent<walkmaster>();

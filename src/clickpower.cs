@@ -6,8 +6,4 @@ using UnityEngine;
 /// </summary>
 public class clickpower:MonoBehaviour
 {
-
-public clickpower()
-{
-}
 }

@@ -6,10 +6,6 @@ public class closeinfobutton:MonoBehaviour
 
 public GameObject infowindow;
 
-public closeinfobutton()
-{
-}
-
 private void OnClick()
 {
 infowindow.SetActive(false);

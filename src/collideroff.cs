@@ -22,10 +22,6 @@ public bool bgravity = true;
 
 public bool bvisible = true;
 
-public collideroff()
-{
-}
-
 public override void OnStateEnter(Animator animator,AnimatorStateInfo stateInfo,int layerIndex)
 {
 // Arms the turn-off step once for each entry into the state.

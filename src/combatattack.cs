@@ -45,10 +45,6 @@ public attackforcedmovement[] AttackFMByStyle = new attackforcedmovement[1];
 
 public attackforcedmovement[] SecondaryAttackFMByStyle = new attackforcedmovement[1];
 
-public combatattack()
-{
-}
-
 /// <summary>
 /// Falls back to the first effect when no style matches; an empty array throws.
 /// </summary>

@@ -14,10 +14,6 @@ public managecombatgui guiscript;
 
 public bool bispcbane;
 
-public combatbanemouseover()
-{
-}
-
 private void OnHover(bool bisOver)
 {
 walkmaster.bisOvergui = bisOver;

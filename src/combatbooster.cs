@@ -12,8 +12,4 @@ public bool bdodgethreat;
 public bool bboostaoe;
 
 public int iaccuracy;
-
-public combatbooster()
-{
-}
 }

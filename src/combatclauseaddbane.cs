@@ -13,10 +13,6 @@ public bool Boon;
 
 public TargetTypes[] BaneTargets = new TargetTypes[5];
 
-public combatclauseaddbane()
-{
-}
-
 /// <summary>
 /// Returns true and fires only when all three checks pass.
 /// </summary>

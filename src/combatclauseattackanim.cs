@@ -8,10 +8,6 @@ public int iattackanim;
 
 public float frotatetweak;
 
-public combatclauseattackanim()
-{
-}
-
 /// <summary>
 /// Turns the attacker toward its current attack target with zero delay.
 /// </summary>

@@ -6,10 +6,6 @@ public class combatclauseattacksfx:combatclause
 
 public GameObject oparticle;
 
-public combatclauseattacksfx()
-{
-}
-
 /// <summary>
 /// Spawns the particle at the attacker's position and rotation; the instance is not kept.
 /// </summary>

@@ -6,10 +6,6 @@ public class combatclausemodaccuracy:combatclause
 
 public int iaccuracymod;
 
-public combatclausemodaccuracy()
-{
-}
-
 /// <summary>
 /// RemoveBane subtracts exactly what AddBane added.
 /// </summary>

@@ -9,10 +9,6 @@ public class combatclausemodstealth:combatclause
 /// </summary>
 public int istealthpenalty = -1;
 
-public combatclausemodstealth()
-{
-}
-
 public override void fireclause(charactercombatsheet target,charactercombatsheet attacker,Combatphase currentphase,ClauseTypes type)
 {
 if(type == ClauseTypes.AddBane)

@@ -4,10 +4,6 @@ using UnityEngine;
 public class combatclauseprone:combatclause
 {
 
-public combatclauseprone()
-{
-}
-
 /// <summary>
 /// Sets prone on add and clears it on remove; other clause types do nothing.
 /// </summary>

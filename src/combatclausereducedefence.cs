@@ -9,10 +9,6 @@ public class combatclausereducedefence:combatclause
 /// </summary>
 public int idefencepenalty = -1;
 
-public combatclausereducedefence()
-{
-}
-
 public override void fireclause(charactercombatsheet target,charactercombatsheet attacker,Combatphase currentphase,ClauseTypes type)
 {
 if(type == ClauseTypes.AddBane)

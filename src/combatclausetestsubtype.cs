@@ -9,10 +9,6 @@ public class combatclausetestsubtype:combatclause
 
 public string sshabadu;
 
-public combatclausetestsubtype()
-{
-}
-
 public override void fireclause(charactercombatsheet target,charactercombatsheet attacker,Combatphase currentphase,ClauseTypes type)
 {
 }
