@@ -11,12 +11,12 @@ public class cleardeadmodel:StateMachineBehaviour
 public override void OnStateEnter(Animator animator,AnimatorStateInfo stateInfo,int layerIndex)
 {
 Transform oparent = animator.transform;
-(oparent).GetComponent<Rigidbody>().useGravity = false;
-(oparent).GetComponent<Collider>().enabled = false;
+oparent.GetComponent<Rigidbody>().useGravity = false;
+oparent.GetComponent<Collider>().enabled = false;
 // Both reaction flags are cleared before idle is set, so no hit reaction replays on the corpse.
 animator.SetBool("reaction",false);
 animator.SetBool("reactionstack",false);
 animator.SetBool("idle",true);
-(oparent).GetComponent<charactercombatmovement>().nohomegrid();
+oparent.GetComponent<charactercombatmovement>().nohomegrid();
 }
 }

@@ -15,7 +15,7 @@ private void Awake()
 // Requires an object named U1 carrying walkmaster in the scene, or Awake throws.
 walkscript = GameObject.Find("U1").GetComponent<walkmaster>();
 // The tag is read once here, so changing it later does not change which select call is used.
-if(base.gameObject.tag == "PC")
+if(gameObject.tag == "PC")
 {
 bispc = true;
 }
@@ -25,11 +25,11 @@ private void OnClick()
 {
 if(bispc == true)
 {
-walkscript.selectpc(base.gameObject);
+walkscript.selectpc(gameObject);
 }
 else
 {
-walkscript.selectnpc(base.gameObject);
+walkscript.selectnpc(gameObject);
 }
 }
 }

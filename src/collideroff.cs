@@ -27,7 +27,7 @@ public override void OnStateEnter(Animator animator,AnimatorStateInfo stateInfo,
 // Arms the turn-off step once for each entry into the state.
 bgo = true;
 // The character acted on is the move manager's moving character, not this animator's own object.
-movemanager = (animator.gameObject).GetComponent<charactercombatmovement>().combatmovescript;
+movemanager = animator.gameObject.GetComponent<charactercombatmovement>().combatmovescript;
 }
 
 public override void OnStateUpdate(Animator animator,AnimatorStateInfo stateInfo,int layerIndex)
@@ -35,18 +35,18 @@ public override void OnStateUpdate(Animator animator,AnimatorStateInfo stateInfo
 // Fires once when normalized time reaches fturnofftime, e.g. 0.2 of the clip.
 if(bgo == true && stateInfo.normalizedTime >= fturnofftime)
 {
-(movemanager.movingchar).GetComponent<Rigidbody>().useGravity = bgravity;
-(movemanager.movingchar).GetComponent<Collider>().enabled = false;
-(movemanager.movingchar).GetComponentInChildren<Renderer>().enabled = bvisible;
+movemanager.movingchar.GetComponent<Rigidbody>().useGravity = bgravity;
+movemanager.movingchar.GetComponent<Collider>().enabled = false;
+movemanager.movingchar.GetComponentInChildren<Renderer>().enabled = bvisible;
 bgo = false;
 }
 // Runs on every update from fturnontime onward, so fturnontime should be no earlier than
 // fturnofftime.
 if(bgo == false && stateInfo.normalizedTime >= fturnontime)
 {
-(movemanager.movingchar).GetComponent<Rigidbody>().useGravity = true;
-(movemanager.movingchar).GetComponent<Collider>().enabled = true;
-(movemanager.movingchar).GetComponentInChildren<Renderer>().enabled = true;
+movemanager.movingchar.GetComponent<Rigidbody>().useGravity = true;
+movemanager.movingchar.GetComponent<Collider>().enabled = true;
+movemanager.movingchar.GetComponentInChildren<Renderer>().enabled = true;
 }
 }
 }

@@ -13,7 +13,7 @@ public float frotatetweak;
 /// </summary>
 public override void fireclause(charactercombatsheet target,charactercombatsheet attacker,Combatphase currentphase,ClauseTypes type)
 {
-charactercombatmovement movemanager = (attacker.gameObject).GetComponent<charactercombatmovement>();
+charactercombatmovement movemanager = attacker.gameObject.GetComponent<charactercombatmovement>();
 movemanager.turntoface(attacker.combatscript.tattacktarget,0f);
 print("SUCCESS! THE CLAUSE SUBTYPE combatclauseattackanim HAS FIRED!");
 }

@@ -11,7 +11,7 @@ public GameObject oparticle;
 /// </summary>
 public override void fireclause(charactercombatsheet target,charactercombatsheet attacker,Combatphase currentphase,ClauseTypes type)
 {
-Instantiate(oparticle,(attacker.transform).position,(attacker.transform).rotation);
+Instantiate(oparticle,attacker.transform.position,attacker.transform.rotation);
 print("SUCCESS! THE CLAUSE SUBTYPE combatclauseattacksfx HAS FIRED!");
 }
 }

@@ -19,7 +19,7 @@ target.modaccuracy(iaccuracymod);
 if(type == ClauseTypes.RemoveBane)
 {
 // Negating the same amount undoes an earlier AddBane, e.g. +2 then -2.
-target.modaccuracy(-(iaccuracymod));
+target.modaccuracy(-iaccuracymod);
 }
 
 print("SUCCESS! THE CLAUSE SUBTYPE combatclausemodaccuracy HAS FIRED!");

@@ -18,7 +18,7 @@ target.modaggro(istealthpenalty);
 
 if(type == ClauseTypes.RemoveBane)
 {
-target.modaggro(-(istealthpenalty));
+target.modaggro(-istealthpenalty);
 }
 }
 }

@@ -11,13 +11,13 @@ public override void fireclause(charactercombatsheet target,charactercombatsheet
 {
 if(type == ClauseTypes.AddBane)
 {
-charactercombatmovement movemanager = (target.gameObject).GetComponent<charactercombatmovement>();
+charactercombatmovement movemanager = target.gameObject.GetComponent<charactercombatmovement>();
 movemanager.prone(true);
 }
 
 if(type == ClauseTypes.RemoveBane)
 {
-charactercombatmovement movemanager = (target.gameObject).GetComponent<charactercombatmovement>();
+charactercombatmovement movemanager = target.gameObject.GetComponent<charactercombatmovement>();
 movemanager.prone(false);
 }
 

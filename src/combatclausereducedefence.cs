@@ -18,7 +18,7 @@ target.moddefence(idefencepenalty);
 
 if(type == ClauseTypes.RemoveBane)
 {
-target.moddefence(-(idefencepenalty));
+target.moddefence(-idefencepenalty);
 }
 }
 }
