@@ -31,10 +31,8 @@ public class attackevents : StateMachineBehaviour
 
     override public void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
-        float gtc = stateInfo.normalizedTime;
-
         // normalizedTime keeps rising past 1 on looping states; bisfired stops a second fire.
-        if (gtc >= fgotime && !bisfired)
+        if (stateInfo.normalizedTime >= fgotime && !bisfired)
         {
             combatscript.attackfire();
             bisfired = true;
