@@ -26,14 +26,14 @@ public class combataoe : GridBehaviour<PointyHexPoint> {
     public PointyHexPoint fakemelee(PointyHexPoint attacker, PointyHexPoint rangedtargethex)
     {
         var neighbors = attacker.GetNeighbors();
-        PointyHexPoint[] array = neighbors.ToArray();
+        PointyHexPoint[] neighborhexes = neighbors.ToArray();
         //guilty until proven innocent, the base attack is the furthest away hex
         PointyHexPoint basemeleetargethex = attacker;
-        for (int i = 0; i < 6; i++)
+        for (int i = 0; i < neighborhexes.Length; i++)
         {
-            if (array[i].DistanceFrom(rangedtargethex) < basemeleetargethex.DistanceFrom(rangedtargethex))
+            if (neighborhexes[i].DistanceFrom(rangedtargethex) < basemeleetargethex.DistanceFrom(rangedtargethex))
             {
-                basemeleetargethex = array[i];
+                basemeleetargethex = neighborhexes[i];
             }
         }
         return basemeleetargethex;
