@@ -15,10 +15,8 @@ public clickboop()
 
 private void OnClick()
 {
-#line 7
 // The receiver needs a Clickdone(GameObject) method; the sender is how it tells buttons apart.
 target.SendMessage("Clickdone",base.gameObject);
-#line 8
 print(target);
 }
 }
