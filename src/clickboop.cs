@@ -9,14 +9,10 @@ public class clickboop:MonoBehaviour
 
 public GameObject target;
 
-public clickboop()
-{
-}
-
 private void OnClick()
 {
 // The receiver needs a Clickdone(GameObject) method; the sender is how it tells buttons apart.
-target.SendMessage("Clickdone",base.gameObject);
+target.SendMessage("Clickdone",gameObject);
 print(target);
 }
 }

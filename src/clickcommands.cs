@@ -23,10 +23,6 @@ public GameObject changebg;
 /// </summary>
 private static int commandclicked;
 
-public clickcommands()
-{
-}
-
 private void Clickdone(GameObject clicker)
 {
 // The background is shown on any click, even one from an object that is none of the three buttons.
@@ -54,6 +50,6 @@ label1.SetActive(false);
 label2.SetActive(false);
 }
 // If the clicker matches no button, this prints the previous command number unchanged.
-print("button clicked" + (commandclicked));
+print("button clicked" + commandclicked);
 }
 }
