@@ -54,7 +54,7 @@ public class talkstuffwidth: MonoBehaviour {
 		float adjustment=UIRoot.GetPixelSizeAdjustment(gameObject);
 		// Scales by the NGUI pixel adjustment so the width holds in virtual UI units, not raw
 		// pixels.
-		adjustedwidth*=(double)adjustment;
+		adjustedwidth*=adjustment;
 		thiswidget.width=Convert.ToInt32(adjustedwidth);
 	}
 }
