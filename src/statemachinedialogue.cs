@@ -174,14 +174,14 @@ public class statemachinedialogue : MonoBehaviour {
 	}
 
 	//laid out, the line goes on the reply unless alt text took its place; clicked, the pc says it
-	public void pcdialogue(string s, bool b){
+	public void pcdialogue(string sdialogueindex, bool bdialogueimpact){
 		if(!bispreview){
 			lbpcquote.text=currentreply.sline;
 			return;
 		}
 		if(!currentreply.balttext){
-			currentreply.sline=getline(s);
-			currentreply.bimpact=b;
+			currentreply.sline=getline(sdialogueindex);
+			currentreply.bimpact=bdialogueimpact;
 			currentreply.redraw();
 		}
 	}
@@ -299,17 +299,17 @@ public class statemachinedialogue : MonoBehaviour {
 	}
 
 	//laid out, the reply is null when the pc has no such creed, else it shows the creed's name; clicked, that creed is the pc's
-	public void newcreed(int i){
+	public void newcreed(int icreed){
 		dialoguevalues dv=opc.GetComponent<dialoguevalues>();
 		if(!bispreview){
-			dv.icurrentcreed=i;
+			dv.icurrentcreed=icreed;
 			return;
 		}
-		if(i>=dv.screeds.Length || string.IsNullOrEmpty(dv.screeds[i])){
+		if(icreed>=dv.screeds.Length || string.IsNullOrEmpty(dv.screeds[icreed])){
 			nullreply();
 			return;
 		}
-		currentreply.screed=" ["+dv.screeds[i]+"]";
+		currentreply.screed=" ["+dv.screeds[icreed]+"]";
 		currentreply.redraw();
 	}
 
@@ -342,44 +342,44 @@ public class statemachinedialogue : MonoBehaviour {
 		npcportrait.mainTexture=onpc.GetComponent<basenpcinfo>().txpcportrait;
 	}
 
-	//the camera drifts to t and stays; on a reply it waits for the click
-	public void setview(Transform t){
+	//the camera drifts to tview and stays; on a reply it waits for the click
+	public void setview(Transform tview){
 		if(!bispreview){
-			walkmaster.vfocus=t.position;
+			walkmaster.vfocus=tview.position;
 			walkmaster.bviewfixed=true;
 		}
 	}
 
 	//the npc talking changes; on a reply it waits for the click
-	public void switchnpc(GameObject o){
+	public void switchnpc(GameObject onewnpc){
 		if(!bispreview){
-			onpc=o;
+			onpc=onewnpc;
 			defaultportraits();
 		}
 	}
 
 	//laid out, the reply greys when that pc isn't in the party; clicked, the talk goes on with them
-	public void switchpc(GameObject o){
+	public void switchpc(GameObject onewpc){
 		if(bispreview){
-			if(System.Array.IndexOf(walkscript.opcs,o)<0){
+			if(System.Array.IndexOf(walkscript.opcs,onewpc)<0){
 				greyreply();
 			}
 			return;
 		}
-		opc=o;
+		opc=onewpc;
 		defaultportraits();
 	}
 
 	//another pc takes up the talk, and the node is laid out again for them
-	public void newpc(GameObject onewpc, int i){
+	public void newpc(GameObject onewpc, int iarraypos){
 		opc=onewpc;
-		ipcarraypos=i;
+		ipcarraypos=iarraypos;
 		//in an intrigue they talk to the npc they're paired with, else to the hub's
 		if(bisintrigue){
 			onpc=ointriguearray[0];
-			for(int s=1;s<ihubs.Length;s++){
-				if(ihubs[s]==i){
-					onpc=ointriguearray[s];
+			for(int islot=1;islot<ihubs.Length;islot++){
+				if(ihubs[islot]==iarraypos){
+					onpc=ointriguearray[islot];
 				}
 			}
 		}
@@ -421,9 +421,9 @@ public class statemachinedialogue : MonoBehaviour {
 		if(bispreview){
 			return;
 		}
-		for(int s=1;s<ihubs.Length;s++){
-			if(ihubs[s]==ipcarraypos){
-				ihubs[s]=0;
+		for(int islot=1;islot<ihubs.Length;islot++){
+			if(ihubs[islot]==ipcarraypos){
+				ihubs[islot]=0;
 			}
 		}
 		onpc=ointriguearray[0];
@@ -431,8 +431,8 @@ public class statemachinedialogue : MonoBehaviour {
 	}
 
 	//a node (a slot of the intrigue array) locked can't be aimed at by knacks
-	public void unlockintriguenode(int i, bool b){
-		bunlockednodes[i]=b;
+	public void unlockintriguenode(int iintriguenode, bool bunlock){
+		bunlockednodes[iintriguenode]=bunlock;
 	}
 
 	public void intriguevictory(){
