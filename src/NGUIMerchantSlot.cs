@@ -287,7 +287,7 @@ public class NGUIMerchantSlot : MonoBehaviour
 				toolTip += item.minDamage + "-" + item.maxDamage + " Damage\t\t" + "Speed " + item.attackSpeed + " \n";
 				// Average hit divided by speed. For example, min 10, max 20 and speed 3 give
 				// (10+20)/2/3 = 5.
-				toolTip += ("("  + System.Math.Round((double)((item.minDamage + item.maxDamage)/2 / item.attackSpeed),2) + " Damage per second)\n" + " \n");
+				toolTip += ("("  + System.Math.Round((item.minDamage + item.maxDamage)/2 / item.attackSpeed,2) + " Damage per second)\n" + " \n");
 				
 				if(item.strenght > 0)
 				{
